@@ -1,0 +1,37 @@
+using System;
+using System.Reflection;
+
+namespace Crestron.CRPC.Common
+{
+    /// <summary>
+    /// Exposes a property under a protocol name. The constructor always replaces the empty default,
+    /// so a null name is stored as null.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Property)]
+    public class CrpcPropertyAttribute : Attribute
+    {
+        /// <summary>
+        /// The constructor does not set this field, so it stays null until assigned.
+        /// </summary>
+        public PropertyInfo pI;
+
+        public string Name {
+
+            get
+            {
+                return _name;
+            }
+            set
+            {
+                _name = value;
+            }
+        }
+
+        private string _name = string.Empty;
+
+        public CrpcPropertyAttribute(string name) 
+        {
+            _name = name;
+        }
+    }
+}
