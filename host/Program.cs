@@ -14,6 +14,8 @@ namespace Host
                 try { session.Execute(line); }
                 catch (Exception e) { Console.Error.WriteLine("error: {0}: {1}", line, e.Message); }
             }
+            // The end of the commands ends the control program, with its transports' threads.
+            Environment.Exit(0);
         }
     }
 }

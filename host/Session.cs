@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Net;
 using System.Reflection;
 using System.Text;
 using System.Threading;
+using Crestron.CRPC.CIPDirectTransport;
 using Crestron.Logos.SplusObjects;
 
 namespace Host
@@ -18,11 +20,13 @@ namespace Host
         {
             { "001", typeof(CrestronModule_ADAGIO_XM_SIRIUS_NOW_PLAYING_COMBINER_V2_0.CrestronModuleClass_ADAGIO_XM_SIRIUS_NOW_PLAYING_COMBINER_V2_0) },
             { "002", typeof(CrestronModule_AMFM_GUIDE_ENGINE_V1_0_0.CrestronModuleClass_AMFM_GUIDE_ENGINE_V1_0_0) },
+            { "005", typeof(CrestronModule_AMFM_CORE3_MEDIA_PLAYER_ENGINE_V2_2_0.CrestronModuleClass_AMFM_CORE3_MEDIA_PLAYER_ENGINE_V2_2_0) },
         };
 
         readonly Action<string> _print;
         readonly object _printSync = new object();
         readonly Dictionary<string, SplusObject> _modules = new Dictionary<string, SplusObject>();
+        CIPClientTransport _panel;
 
         public Session(Action<string> print) { _print = print; }
 
@@ -41,6 +45,8 @@ namespace Host
                 case "new": Create(words[1], words[2]); return;
                 case "start": _modules[words[1]].FunctionMain(null); return;
                 case "sleep": Thread.Sleep(int.Parse(words[1])); return;
+                case "panel": Connect(int.Parse(words[1])); return;
+                case "rpc": Send(line.Substring(4)); return;
             }
             int eq = line.IndexOf(" =", StringComparison.Ordinal);
             int dot = line.IndexOf('.');
@@ -50,6 +56,22 @@ namespace Host
         }
 
         public SplusObject Module(string name) { return _modules[name]; }
+
+        /// <summary>Connects a panel to this machine's port with the project's own CIP client.</summary>
+        void Connect(int port)
+        {
+            _panel = new CIPClientTransport();
+            _panel.Initialize(IPAddress.Loopback, port);
+            _panel.ReceivedEvent += (client, data) => Print("panel: " + Encoding.UTF8.GetString(data));
+            _panel.ClosedEvent += client => Print("panel: closed");
+            _panel.Start();
+        }
+
+        void Send(string json)
+        {
+            for (int i = 0; i < 100 && !_panel.IsConnected; i++) Thread.Sleep(50);
+            _panel.Send(Encoding.UTF8.GetBytes(json));
+        }
 
         void Create(string name, string part)
         {

@@ -102,15 +102,16 @@ namespace Crestron.SimplSharp
     }
 }
 
-namespace Crestron.SimplSharp.CrestronSockets { }
-namespace Crestron.SimplSharp.CrestronIO { }
-namespace Crestron.SimplSharpPro { }
-namespace Crestron.SimplSharpPro.CrestronThread { }
-namespace Crestron.SimplSharpPro.Diagnostics { }
-namespace Crestron.SimplSharpPro.DeviceSupport { }
-namespace Crestron.SimplSharpPro.GeneralIO { }
-namespace Crestron.SimplSharpPro.Ethernet { }
-namespace Crestron.SimplSharpPro.Net { }
+// The namespaces below are only imported; a type keeps each one in the assembly.
+namespace Crestron.SimplSharp.CrestronSockets { class Namespace { } }
+namespace Crestron.SimplSharp.CrestronIO { class Namespace { } }
+namespace Crestron.SimplSharpPro { class Namespace { } }
+namespace Crestron.SimplSharpPro.CrestronThread { class Namespace { } }
+namespace Crestron.SimplSharpPro.Diagnostics { class Namespace { } }
+namespace Crestron.SimplSharpPro.DeviceSupport { class Namespace { } }
+namespace Crestron.SimplSharpPro.GeneralIO { class Namespace { } }
+namespace Crestron.SimplSharpPro.Ethernet { class Namespace { } }
+namespace Crestron.SimplSharpPro.Net { class Namespace { } }
 
 namespace Crestron.AppHelperClassesv2_0
 {

@@ -166,7 +166,7 @@ namespace CRPCConnectionHelper
         /// </summary>
         private void ResetCIPConnection(short adapterID)
         {
-            CIPTransport[adapterID].Stop(eCloseCode.GOING_AWAY);
+            CIPTransport[adapterID].Stop(5000);
             CIPTransportParams[adapterID].CIPTransportInitialized = false;
             CRPCService[adapterID].Remove(CIPTransport[adapterID]);
         }

@@ -1393,7 +1393,7 @@ namespace CrestronModule_AMFM_CORE3_MEDIA_PLAYER_ENGINE_V2_2_0
             {
             
             __context__.SourceCodeLine = 552;
-            SYSTEM.Initialize( (int) ( CIP_PORT.UshortValue ), (int) ( ETHERNETADAPTERID.UshortValue ), TRANSPORT, LIST) ; 
+            SYSTEM.Initialize( (ushort) ( CIP_PORT.UshortValue ), (ushort) ( ETHERNETADAPTERID.UshortValue ), TRANSPORT, LIST) ; 
             
             
             }

@@ -238,7 +238,7 @@ namespace Crestron.CRPC.Common
     /// <summary>
     /// Values run from Off = 0 to Verbose = 4. Reordering the members changes their numeric values.
     /// </summary>
-    public enum LogLevel { Off, Error, Warning, Info, Verbose }
+    public enum LogLevel { Off, Error, Warning, Info, Verbose, Debug, Trace, Notice }
 
     /// <summary>
     /// Converts one parameter, identified by both ParameterName and ParameterIndex.
