@@ -2,7 +2,6 @@ using System;
 using Crestron.Logos.SplusObjects;
 using Crestron.Logos.SplusLibrary;
 using Crestron.SimplSharp;
-using Amib.Threading;
 using Crestron.SatelliteRadioComInterface;
 
 namespace CrestronModule_C2N_TXM_GUIDE_ENGINE_V4_0
