@@ -22,6 +22,7 @@ namespace Host
             { "002", typeof(CrestronModule_AMFM_GUIDE_ENGINE_V1_0_0.CrestronModuleClass_AMFM_GUIDE_ENGINE_V1_0_0) },
             { "003", typeof(CrestronModule_C2N_TXM_GUIDE_ENGINE_V4_0.CrestronModuleClass_C2N_TXM_GUIDE_ENGINE_V4_0) },
             { "005", typeof(CrestronModule_AMFM_CORE3_MEDIA_PLAYER_ENGINE_V2_2_0.CrestronModuleClass_AMFM_CORE3_MEDIA_PLAYER_ENGINE_V2_2_0) },
+            { "010", typeof(CrestronModule_SIRIUS_XM_CORE_3_INTERFACE_V2_0.CrestronModuleClass_SIRIUS_XM_CORE_3_INTERFACE_V2_0) },
         };
 
         readonly Action<string> _print;

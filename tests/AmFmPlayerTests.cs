@@ -21,11 +21,7 @@ namespace Tests
             _transport = _run.ObjectName("am", "TRANSPORT");
         }
 
-        string Rpc(int id, string method, string parameters = "[]")
-        {
-            _run.Do("rpc {\"jsonrpc\":\"2.0\",\"id\":" + id + ",\"method\":\"" + method + "\",\"params\":" + parameters + "}");
-            return _run.WaitFor("\"id\":" + id + "}");
-        }
+        string Rpc(int id, string method, string parameters = "[]") { return _run.Rpc(id, method, parameters); }
 
         [Fact]
         public void ControlsTheTuner()

@@ -43,6 +43,13 @@ namespace Tests
             throw new TimeoutException("no line with " + text + " in:\n" + string.Join("\n", Printed));
         }
 
+        /// <summary>Sends one request from the panel and waits for its reply.</summary>
+        public string Rpc(int id, string method, string parameters = "[]")
+        {
+            Do("rpc {\"jsonrpc\":\"2.0\",\"id\":" + id + ",\"method\":\"" + method + "\",\"params\":" + parameters + "}");
+            return WaitFor("\"id\":" + id + "}");
+        }
+
         /// <summary>The CRPC name of the object a module keeps in one of its fields.</summary>
         public string ObjectName(string module, string field)
         {

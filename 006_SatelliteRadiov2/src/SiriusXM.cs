@@ -1,6 +1,5 @@
 using Crestron.AppHelperClassesv2_0;
 using Crestron.CRPC.Common;
-using Crestron.CRPC.Exceptions;
 using Crestron.SimplSharp;
 using System;
 using Crestron.CRPC;
