@@ -59,19 +59,35 @@ namespace Host
 
         public SplusObject Module(string name) { return _modules[name]; }
 
-        /// <summary>Connects a panel to this machine's port with the project's own CIP client.</summary>
+        /// <summary>
+        /// Connects a panel to this machine's port with the project's own CIP client, trying again
+        /// while the port is not listening yet.
+        /// </summary>
         void Connect(int port)
         {
-            _panel = new CIPClientTransport();
-            _panel.Initialize(IPAddress.Loopback, port);
-            _panel.ReceivedEvent += (client, data) => Print("panel: " + Encoding.UTF8.GetString(data));
-            _panel.ClosedEvent += client => Print("panel: closed");
-            _panel.Start();
+            for (int attempt = 0; attempt < 50; attempt++)
+            {
+                var panel = new CIPClientTransport();
+                var answered = new ManualResetEventSlim();
+                panel.Initialize(IPAddress.Loopback, port);
+                panel.ConnectedEvent += client => answered.Set();
+                panel.ClosedEvent += client => answered.Set();
+                panel.Start();
+                answered.Wait(5000);
+                if (panel.IsConnected)
+                {
+                    _panel = panel;
+                    panel.ReceivedEvent += (client, data) => Print("panel: " + Encoding.UTF8.GetString(data));
+                    panel.ClosedEvent += client => Print("panel: closed");
+                    return;
+                }
+                Thread.Sleep(100);
+            }
+            throw new InvalidOperationException("no panel connection to port " + port);
         }
 
         void Send(string json)
         {
-            for (int i = 0; i < 100 && !_panel.IsConnected; i++) Thread.Sleep(50);
             _panel.Send(Encoding.UTF8.GetBytes(json));
         }
 
