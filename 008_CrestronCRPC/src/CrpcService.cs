@@ -135,7 +135,9 @@ namespace Crestron.CRPC
                 return Error(-32700, "A request is a JSON object", 0);
 
             JsonElement element;
-            int id = request.TryGetProperty("id", out element) && element.ValueKind == JsonValueKind.Number ? element.GetInt32() : 0;
+            int id = 0;
+            if (request.TryGetProperty("id", out element) && element.ValueKind == JsonValueKind.Number)
+                element.TryGetInt32(out id);
             string method = request.TryGetProperty("method", out element) && element.ValueKind == JsonValueKind.String ? element.GetString() : "";
             JsonElement parameters;
             request.TryGetProperty("params", out parameters);
