@@ -15,8 +15,6 @@ namespace Crestron.Logos.SplusObjects
 
     public class SignalEventArgs : EventArgs
     {
-        public readonly object Signal;
-        public SignalEventArgs(object signal) { Signal = signal; }
     }
 
     public class Wait
@@ -65,10 +63,10 @@ namespace Crestron.Logos.SplusObjects
     {
         readonly List<InputChangeHandlerWrapper> _list = new List<InputChangeHandlerWrapper>();
         public void Add(InputChangeHandlerWrapper wrapper) { _list.Add(wrapper); }
-        internal void Run(object signal)
+        internal void Run()
         {
             foreach (var h in _list.ToArray())
-                h.Invoke(new SignalEventArgs(signal));
+                h.Invoke(new SignalEventArgs());
         }
     }
 
@@ -180,8 +178,8 @@ namespace Crestron.Logos.SplusObjects
             value = (ushort)(value != 0 ? 1 : 0);
             if (value == _value) return;
             _value = value;
-            OnDigitalChange.Run(this);
-            (value == 1 ? OnDigitalPush : OnDigitalRelease).Run(this);
+            OnDigitalChange.Run();
+            (value == 1 ? OnDigitalPush : OnDigitalRelease).Run();
         }
     }
 
@@ -219,7 +217,7 @@ namespace Crestron.Logos.SplusObjects
         public void Set(ushort value)
         {
             _value = value;
-            OnAnalogChange.Run(this);
+            OnAnalogChange.Run();
         }
     }
 
@@ -261,7 +259,7 @@ namespace Crestron.Logos.SplusObjects
                 Store(text);
                 Monitor.PulseAll(Sync);
             }
-            OnSerialChange.Run(this);
+            OnSerialChange.Run();
         }
 
         protected virtual void Store(string text) { _text = text.Length > Capacity ? text.Substring(0, Capacity) : text; }
