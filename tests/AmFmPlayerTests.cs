@@ -65,6 +65,15 @@ namespace Tests
         }
 
         [Fact]
+        public void ListPageStartsAtTheRequestedItem()
+        {
+            Start();
+            string list = _run.ObjectName("am", "LIST");
+            Rpc(1, list + ".GetData", "[1,3]");
+            Assert.Contains("[{\"L1\":\"Preset 2\",\"L2\":\"\",\"URL\":\"\"},{\"L1\":\"99.5\",", Rpc(2, list + ".GetData", "[2,2]"));
+        }
+
+        [Fact]
         public void AnswersErrors()
         {
             Start();

@@ -81,6 +81,20 @@ namespace Tests
         }
 
         [Fact]
+        public void RemovedChannelLeavesItsCategory()
+        {
+            var run = Engine(48, @"g.GUIDEINFO$ = \x0200\r1\rRock\x03\x0200\rA\rJazz\x03", @"g.GUIDEINFO$ = \x0201\r42\r\rReal Jazz\rA\r\rSo What\rMiles Davis\r100\r0\x03",
+                @"g.GUIDEINFO$ = \x0201\r2C\r\rWatercolors\rA\r\rBreezin\rGeorge Benson\r100\r0\x03", @"g.GUIDEINFO$ = \x0201\r42\r\r\r\r\r\r\r1\r0\x03", @"g.GUIDEINFO$ = \x020A\rdone\x03");
+            run.WaitFor("g.TUNEDCHANNELNAMEOUT$ = done");
+            run.Do(@"g.GUIDEREQUEST$ = 5|25|3|1|10\r");
+            Assert.Equal(new[]
+            {
+                @"g.GUIDERESPONSE$ = 5|25|0|1|44|Jazz|Watercolors|George Benson|Breezin|\r", @"g.GUIDERESPONSE$ = 5|25|0|2|256|||||\r",
+                @"g.GUIDERESPONSE$ = 5|25|0|3|256|||||\r", @"g.GUIDERESPONSE$ = 5|53\r",
+            }, run.Printed.Where(l => l.StartsWith("g.GUIDERESPONSE$")));
+        }
+
+        [Fact]
         public void SavesAPresetAndMakesTheFocusList()
         {
             var run = Engine(45);

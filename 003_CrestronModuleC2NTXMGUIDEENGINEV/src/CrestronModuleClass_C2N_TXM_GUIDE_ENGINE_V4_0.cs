@@ -681,6 +681,8 @@ namespace CrestronModule_C2N_TXM_GUIDE_ENGINE_V4_0
                 { 
                 __context__.SourceCodeLine = 558;
                 CHANNELS [ NUMBER] . NUMBER = (ushort) ( 0 ) ; 
+                __context__.SourceCodeLine = 564;
+                UPDATECATEGORYMAP (  __context__ , (ushort)( NUMBER ), (ushort)( CHANNELS [ NUMBER ] . MAINCATEGORY ), (ushort)( 0 )) ; 
                 __context__.SourceCodeLine = 559;
                 CHANNELS [ NUMBER] . MAINCATEGORY = (ushort) ( 0 ) ; 
                 __context__.SourceCodeLine = 560;
@@ -691,8 +693,6 @@ namespace CrestronModule_C2N_TXM_GUIDE_ENGINE_V4_0
                 REMOVECHANNELFROMLIST (  __context__ , (ushort)( NUMBER ), ref FULLLIST , ref FULLLISTTOTALCHANNELS ) ; 
                 __context__.SourceCodeLine = 563;
                 REMOVECHANNELFROMLIST (  __context__ , (ushort)( NUMBER ), ref USERLIST , ref USERLISTTOTALCHANNELS ) ; 
-                __context__.SourceCodeLine = 564;
-                UPDATECATEGORYMAP (  __context__ , (ushort)( NUMBER ), (ushort)( MAINCATEGORY ), (ushort)( 0 )) ; 
                 } 
             
             }

@@ -456,17 +456,17 @@ namespace CrestronModule_AMFM_CORE3_MEDIA_PLAYER_ENGINE_V2_2_0
             // The busy values here are 1 and 5; they are reset to 0,0 once the rows are set.
             TRANSPORT._TriggerBusyEvent( (int) ( 1 ), (int) ( 5 ) ) ; 
             __context__.SourceCodeLine = 227;
-            // COUNT is used as the last 1-based slot, not a count. For example START 1, COUNT 20
-            // copies slots 1..20. START 5, COUNT 3 copies nothing.
+            // Copies COUNT slots from START on. For example START 1, COUNT 20 copies slots 1..20,
+            // and START 5, COUNT 3 copies slots 5..7.
             int __FN_FORSTART_VAL__1 = (int) ( START ) ;
-            int __FN_FOREND_VAL__1 = (int) ( COUNT ) ; 
+            int __FN_FOREND_VAL__1 = (int) ( (START + COUNT) - 1 ) ; 
             int __FN_FORSTEP_VAL__1 = (int)1; 
             for ( _COUNTER  = __FN_FORSTART_VAL__1; (__FN_FORSTEP_VAL__1 > 0)  ? ( (_COUNTER  >= __FN_FORSTART_VAL__1) && (_COUNTER  <= __FN_FOREND_VAL__1) ) : ( (_COUNTER  <= __FN_FORSTART_VAL__1) && (_COUNTER  >= __FN_FOREND_VAL__1) ) ; _COUNTER  += __FN_FORSTEP_VAL__1) 
                 { 
                 __context__.SourceCodeLine = 228;
-                // List rows are 0-based and presets are 1-based, hence the -1. A slot number above
-                // 20 is beyond BAND_PRESETS.
-                LIST.SetData( (int) ( (_COUNTER - 1) ), BAND_PRESETS[ _COUNTER ] .ToString()) ; 
+                // Page positions are 0-based from START. A slot number above 20 is beyond
+                // BAND_PRESETS.
+                LIST.SetData( (int) ( (_COUNTER - START) ), BAND_PRESETS[ _COUNTER ] .ToString()) ; 
                 __context__.SourceCodeLine = 227;
                 } 
             

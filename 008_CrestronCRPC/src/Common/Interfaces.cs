@@ -236,7 +236,7 @@ namespace Crestron.CRPC.Common
     }
 
     /// <summary>
-    /// Values run from Off = 0 to Verbose = 4. Reordering the members changes their numeric values.
+    /// Values run from Off = 0 to Notice = 7. Reordering the members changes their numeric values.
     /// </summary>
     public enum LogLevel { Off, Error, Warning, Info, Verbose, Debug, Trace, Notice }
 
