@@ -46,7 +46,7 @@ namespace Tests
             Assert.Contains("\"result\":\"FM\"", Rpc(1, _transport + ".ProviderName"));
             Rpc(2, _transport + ".RegisterEvent", "{\"ev\":\"StateChanged\",\"handle\":\"t\"}");
             _run.Do("am.CURRENT_FREQUENCY$ = 101.1");
-            Assert.Contains("\"TextLines\":[\"101.1\"", _run.WaitFor("\"method\":\"t\""));
+            Assert.Contains("\"method\":\"t\"", _run.WaitFor("\"TextLines\":[\"101.1\""));
         }
 
         [Fact]
