@@ -21,6 +21,7 @@ namespace Tests
         {
             var lines = Run.Lines(With("g.AFCAMFMACTIVE = 1", @"g.GUIDEREQUEST$ = 7|11|5|8\r"));
             Assert.Equal(new[] { @"g.GUIDERESPONSE$ = 7|11|3|0||Preset 10|||\r", @"g.GUIDERESPONSE$ = 7|11|4|256|||||\r", @"g.GUIDERESPONSE$ = 7|11|5|256|||||\r" }, lines.Skip(2));
+            Assert.Equal(new[] { @"g.GUIDERESPONSE$ = 7|11|1|256|||||\r", @"g.GUIDERESPONSE$ = 7|21|20||\r" }, Run.Lines(With(@"g.GUIDEREQUEST$ = 7|11|1|0\r", @"g.GUIDEREQUEST$ = 7|21|0|0\r")));
         }
 
         [Fact]

@@ -95,6 +95,15 @@ namespace Tests
         }
 
         [Fact]
+        public void RequestsOutsideTheTablesLeaveTheEngineFree()
+        {
+            var run = Engine(49);
+            run.Do(@"g.GUIDEREQUEST$ = 5|44|0||\r", @"g.GUIDEREQUEST$ = 5|44|21||\r", @"g.GUIDEREQUEST$ = 5|25|1|1|40\r", @"g.GUIDEREQUEST$ = 5|35|40||\r", @"g.GUIDEREQUEST$ = 5|32|||\r");
+            Assert.Equal(new[] { @"g.GUIDERESPONSE$ = 5|25|0|1|256|||||\r", @"g.GUIDERESPONSE$ = 5|53\r", @"g.GUIDERESPONSE$ = 5|35|0|\r", @"g.GUIDERESPONSE$ = 5|32|20\r" },
+                run.Printed.Where(l => l.StartsWith("g.GUIDERESPONSE$") || l.StartsWith("g.PRESETFB")));
+        }
+
+        [Fact]
         public void SavesAPresetAndMakesTheFocusList()
         {
             var run = Engine(45);

@@ -103,7 +103,7 @@ namespace CrestronModule_AMFM_GUIDE_ENGINE_V1_0_0
                             if ( Functions.TestForTrue  ( ( conv.BoolToInt( AFCAMFMACTIVE  .Value == 1 ) ) ) ) 
                                 {
                                 __context__.SourceCodeLine = 120;
-                                if ( Functions.TestForTrue  ( ( conv.BoolToInt( NEWPRESETNUMBERS <= 10 ) ) ) ) 
+                                if ( Functions.TestForTrue  ( ( conv.BoolToInt( NEWPRESETNUMBERS > 0 && NEWPRESETNUMBERS <= 10 ) ) ) ) 
                                     { 
                                     __context__.SourceCodeLine = 122;
                                     // Row numbers sent to the guide run from 1, taken from
@@ -172,7 +172,7 @@ namespace CrestronModule_AMFM_GUIDE_ENGINE_V1_0_0
                                 if ( Functions.TestForTrue  ( ( conv.BoolToInt( AFCAMFMACTIVE  .Value == 0 ) ) ) ) 
                                     {
                                     __context__.SourceCodeLine = 144;
-                                    if ( Functions.TestForTrue  ( ( conv.BoolToInt( NEWPRESETNUMBERS <= 20 ) ) ) ) 
+                                    if ( Functions.TestForTrue  ( ( conv.BoolToInt( NEWPRESETNUMBERS > 0 && NEWPRESETNUMBERS <= 20 ) ) ) ) 
                                         { 
                                         __context__.SourceCodeLine = 146;
                                         for ( CHANNEL  = (ushort) ( NEWPRESETNUMBERS ) ; (CHANNEL  >= NEWPRESETNUMBERS) && (CHANNEL  <= 20) ; CHANNEL  += (ushort)( 1 ) ) 
@@ -239,7 +239,7 @@ namespace CrestronModule_AMFM_GUIDE_ENGINE_V1_0_0
                                 __context__.SourceCodeLine = 172;
                                 NUMTOSEND = (ushort) ( 0 ) ; 
                                 __context__.SourceCodeLine = 173;
-                                if ( Functions.TestForTrue  ( ( conv.BoolToInt( NEWPRESETNUMBERS <= 20 ) ) ) ) 
+                                if ( Functions.TestForTrue  ( ( conv.BoolToInt( NEWPRESETNUMBERS > 0 && NEWPRESETNUMBERS <= 20 ) ) ) ) 
                                     { 
                                     __context__.SourceCodeLine = 175;
                                     for ( CHANNEL  = (ushort) ( NEWPRESETNUMBERS ) ; (CHANNEL  >= NEWPRESETNUMBERS) && (CHANNEL  <= 20) ; CHANNEL  += (ushort)( 1 ) ) 
@@ -423,14 +423,10 @@ namespace CrestronModule_AMFM_GUIDE_ENGINE_V1_0_0
                                                             FMPRESETTOSAVE = (ushort) ( NEWCHANNEL ) ; 
                                                             __context__.SourceCodeLine = 260;
                                                             REQUESTIDSAVINGFMPRESET = (ushort) ( CH ) ; 
-                                                            }
                                                         
                                                         __context__.SourceCodeLine = 262;
-                                                        // The save output is raised even when the range
-                                                        // check above did not pass. In that case
-                                                        // FMPRESETTOSAVE keeps its earlier value, and the
-                                                        // feedback handler's range check decides whether a
-                                                        // confirmation is sent.
+                                                        // As for AM, a preset outside the range starts no
+                                                        // save.
                                                         if ( Functions.TestForTrue  ( ( conv.BoolToInt( AFCAMFMACTIVE  .Value == 1 ) ) ) ) 
                                                             {
                                                             __context__.SourceCodeLine = 263;
@@ -446,6 +442,7 @@ namespace CrestronModule_AMFM_GUIDE_ENGINE_V1_0_0
                                                                 FMPRESETMODEOUT  .Value = (ushort) ( 1 ) ; 
                                                                 }
                                                             
+                                                            }
                                                             }
                                                         
                                                         } 

@@ -1705,9 +1705,9 @@ namespace CrestronModule_C2N_TXM_GUIDE_ENGINE_V4_0
                                 COUNT = (ushort) ( 0 ) ; 
                                 __context__.SourceCodeLine = 1110;
                                 // CATEGORYID is taken straight from the request and indexes
-                                // CATEGORYMAP.TOTAL, whose valid range comes from MAXCATEGORIES
-                                // (31).
-                                if ( Functions.TestForTrue  ( Functions.BoolToInt ( STARTINDEX <= CATEGORYMAP.TOTAL[ CATEGORYID ] ) ) ) 
+                                // CATEGORYMAP.TOTAL only within MAXCATEGORIES (31); a category
+                                // beyond it has no channels, so every row is padding.
+                                if ( Functions.TestForTrue  ( Functions.BoolToInt ( CATEGORYID <= MAXCATEGORIES && STARTINDEX <= CATEGORYMAP.TOTAL[ CATEGORYID ] ) ) ) 
                                     {
                                     __context__.SourceCodeLine = 1112;
                                     ushort __FN_FORSTART_VAL__7 = (ushort) ( STARTINDEX ) ;
@@ -2058,7 +2058,7 @@ namespace CrestronModule_C2N_TXM_GUIDE_ENGINE_V4_0
                                                         if ( Functions.TestForTrue  ( SUPPRESSOUTPUTSTRING ) ) 
                                                             { 
                                                             __context__.SourceCodeLine = 1293;
-                                                            MakeString ( REQUEST3__DOLLAR__ , "{0:d}|{1:d}|{2:d}|{3}\r", (ushort)REQUESTID, (short)REQUESTCODE, (short)CATEGORYMAP.TOTAL[ VALUE ] , GETCATEGORYNAMEFROMNUMBER (  __context__ , (ushort)( VALUE ) )) ; 
+                                                            MakeString ( REQUEST3__DOLLAR__ , "{0:d}|{1:d}|{2:d}|{3}\r", (ushort)REQUESTID, (short)REQUESTCODE, (short)(VALUE <= MAXCATEGORIES ? CATEGORYMAP.TOTAL[ VALUE ] : 0) , GETCATEGORYNAMEFROMNUMBER (  __context__ , (ushort)( VALUE ) )) ; 
                                                             __context__.SourceCodeLine = 1294;
                                                             RESPONSE__DOLLAR__  .UpdateValue ( RESPONSE__DOLLAR__ + REQUEST3__DOLLAR__  ) ; 
                                                             } 
@@ -2066,7 +2066,7 @@ namespace CrestronModule_C2N_TXM_GUIDE_ENGINE_V4_0
                                                         else 
                                                             { 
                                                             __context__.SourceCodeLine = 1298;
-                                                            MakeString ( GUIDERESPONSE__DOLLAR__ , "{0:d}|{1:d}|{2:d}|{3}\r", (ushort)REQUESTID, (short)REQUESTCODE, (short)CATEGORYMAP.TOTAL[ VALUE ] , GETCATEGORYNAMEFROMNUMBER (  __context__ , (ushort)( VALUE ) )) ; 
+                                                            MakeString ( GUIDERESPONSE__DOLLAR__ , "{0:d}|{1:d}|{2:d}|{3}\r", (ushort)REQUESTID, (short)REQUESTCODE, (short)(VALUE <= MAXCATEGORIES ? CATEGORYMAP.TOTAL[ VALUE ] : 0) , GETCATEGORYNAMEFROMNUMBER (  __context__ , (ushort)( VALUE ) )) ; 
                                                             } 
                                                         
                                                         } 
@@ -2090,10 +2090,13 @@ namespace CrestronModule_C2N_TXM_GUIDE_ENGINE_V4_0
                                                                 __context__.SourceCodeLine = 1308;
                                                                 // The preset feedback is pulsed high then low, so
                                                                 // downstream logic sees one rising edge per recall
-                                                                // request.
+                                                                // request of a preset 1 to 20.
+                                                                if ( Functions.TestForTrue  ( Functions.BoolToInt ( VALUE > 0 && VALUE <= 20 ) ) ) 
+                                                                    { 
                                                                 PRESETFB [ VALUE]  .Value = (ushort) ( 1 ) ; 
                                                                 __context__.SourceCodeLine = 1309;
                                                                 PRESETFB [ VALUE]  .Value = (ushort) ( 0 ) ; 
+                                                                    } 
                                                                 } 
                                                             
                                                             else 
