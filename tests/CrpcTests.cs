@@ -92,5 +92,17 @@ namespace Tests
             Assert.True(handler.CIPTransportParams[1].CIPTransportInitialized);
             new TcpClient().Connect(IPAddress.Loopback, 41811);
         }
+
+        [Fact]
+        public void PortInUseLeavesTheProgramRunning()
+        {
+            var other = new TcpListener(IPAddress.Any, 41812);
+            other.Start();
+            var transport = new Crestron.CRPC.CIPDirectTransport.CIPServerTransport();
+            transport.InitializeAny("127.0.0.1", 41812, null);
+            Thread.Sleep(300);
+            transport.Stop(0);
+            other.Stop();
+        }
     }
 }

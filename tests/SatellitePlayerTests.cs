@@ -124,11 +124,21 @@ namespace Tests
         [Fact]
         public void PagesAListLongerThanOneRequest()
         {
-            var frames = Enumerable.Range(1, 90).Select(n => string.Format(@"g.GUIDEINFO$ = \x0201\r{0:X2}\r\rCh {0}\r2\r\rS\rA\r100\r0\x03", n)).ToArray();
-            Start(77, frames);
+            _run = new Run("new g 003", "g.EQUIP_ID = 77", "start g", "g.POWERONFB = 1", SatelliteGuideTests.GuideFrames[0]);
+            // The guide buffer holds 5000 characters, so the 250 channels go in five parts.
+            for (int part = 0; part < 5; part++)
+            {
+                _run.Do(Enumerable.Range(part * 50 + 1, 50).Select(n => string.Format(@"g.GUIDEINFO$ = \x0201\r{0:X2}\r\rCh {0}\r2\r\rS\rA\r100\r0\x03", n)).ToArray());
+                _run.Do(@"g.GUIDEINFO$ = \x020A\rpart " + part + @"\x03");
+                _run.WaitFor("g.TUNEDCHANNELNAMEOUT$ = part " + part);
+            }
+            StartPlayer(77);
             Rpc(1, _menu + ".Select", "[3]");
-            Assert.Contains("\"result\":90", Rpc(2, _menu + ".ItemCnt"));
+            Assert.Contains("\"result\":250", Rpc(2, _menu + ".ItemCnt"));
             Assert.Contains("[{\"L1\":\"85. Ch 85\"", Rpc(3, _menu + ".GetData", "[85,2]"));
+            Rpc(4, _menu + ".GetData", "[161,1]");
+            // The last request of 80 rows runs past the 256 rows of the list.
+            Assert.Contains("{\"L1\":\"250. Ch 250\"", Rpc(5, _menu + ".GetData", "[241,10]"));
         }
 
         [Fact]

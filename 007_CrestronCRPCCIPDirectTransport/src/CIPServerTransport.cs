@@ -221,10 +221,13 @@ namespace Crestron.CRPC.CIPDirectTransport
         /// </summary>
         public void Stop(int msToWait)
         {
-            StopRequested = true;
+            lock (_syncStopRequested)
+            {
+                StopRequested = true;
 
-            //kick the listener thread out of line accept waiting
-            _listener.Stop();
+                //kick the listener thread out of line accept waiting
+                _listener.Stop();
+            }
 
             bool res = _connectionsClosed.WaitOne(msToWait, false);
 
@@ -246,14 +249,18 @@ namespace Crestron.CRPC.CIPDirectTransport
         {
             WriteToLog(LogLevel.Debug, "Server transport {0} listener thread started", ToString());
 
-            // Started on the listener thread, so a bind failure throws there rather than from
-            // Initialize.
-            _listener.Start();
-
             while (true)
             {
                 try
                 {
+                    // Started on the listener thread, so a bind failure is caught below and
+                    // retried rather than thrown from Initialize; no start after a stop.
+                    lock (_syncStopRequested)
+                    {
+                        if (StopRequested)
+                            break;
+                        _listener.Start();
+                    }
                     TcpClient tcpConnection  = _listener.AcceptTcpClient();
 
                     short connectionHandle = GetNextHandle;
@@ -264,8 +271,8 @@ namespace Crestron.CRPC.CIPDirectTransport
                 catch (Exception e)
                 {
                     WriteToLog(LogLevel.Error, "Server Transport {0} caught exception {1}", ToString(), e.ToString());
-                    // Stop is only detected through an accept failure; any other failure waits 30
-                    // seconds and retries.
+                    // A stop during accept is detected through the accept failure; any other
+                    // failure waits 30 seconds and retries.
                     if (StopRequested)
                     {
                         WriteToLog(LogLevel.Info, "Server Transport {0} stop requested, exiting", ToString());

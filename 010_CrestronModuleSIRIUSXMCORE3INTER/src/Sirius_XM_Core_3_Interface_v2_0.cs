@@ -742,6 +742,12 @@ namespace CrestronModule_SIRIUS_XM_CORE_3_INTERFACE_V2_0
         // This assumes the tuner numbers records within a page from 1. If a record arrives after
         // LASTREQUESTINDEX has moved on to the next page, it is stored in a slot of the next page.
         YPOS = (ushort) ( (Functions.Atoi( Functions.Mid( TEMP , (POS2 + 1) , (POS3 - POS2) - 1 ) ) + LASTREQUESTINDEX) - 1 ) ; 
+        // A position past the 256 slots, such as a padded row of a last page of 80, is not kept.
+        if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( YPOS >= INDEX.Length ))  ) ) 
+            { 
+            return ; 
+            }
+        
         __context__.SourceCodeLine = 328;
         STATUS[ YPOS ]  = (ushort) ( Functions.Atoi( Functions.Mid( TEMP , (POS1 + 1) , (POS2 - POS1) - 1 ) ) ) ; 
         __context__.SourceCodeLine = 329;
