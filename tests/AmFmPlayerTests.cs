@@ -130,5 +130,27 @@ namespace Tests
             for (int i = 0; i < 200 && busyChanged.GetValue(player) != null; i++) Thread.Sleep(50);
             Assert.Null(busyChanged.GetValue(player));
         }
+
+        [Fact]
+        public void AChangeMadeWhileStateIsSentGoesWithTheNextEvent()
+        {
+            var transport = new AMFM_Tuner.AmFmTransport();
+            transport.Initialize(1, 1, 1, 1, 2);
+            var sent = new System.Collections.Generic.List<string>();
+            transport.StateChanged += (sender, args) =>
+            {
+                sent.Add(string.Join(",", args.EventParameters.Keys));
+                if (sent.Count == 1)
+                {
+                    var other = new Thread(() => transport.SetProviders(1, "FM"));
+                    other.Start();
+                    other.Join();
+                }
+            };
+            transport.SetProviders(0, "AM");
+            transport.TriggerStateChangedEvent();
+            transport.TriggerStateChangedEvent();
+            Assert.Equal(new[] { "Band", "Band" }, sent);
+        }
     }
 }

@@ -70,10 +70,19 @@ namespace Tests
             Rpc(2, _player + ".NextPreset");
             Rpc(3, _player + ".TuneUp");
             Rpc(4, _player + ".NextCategory");
+            Assert.Contains("\"result\":true", Rpc(5, _player + ".DirectTune", "[\"xm\",\"ab\"]"));
             var printed = _run.Printed;
             Assert.Contains("g.NEWCHANNEL = 20", printed);
             foreach (var output in new[] { "ui.NEXT_PRESET", "ui.TUNE_UP", "ui.CATEGORY_UP" })
                 Assert.Equal(new[] { output + " = 1", output + " = 0" }, printed.Where(l => l.StartsWith(output + " ")));
+        }
+
+        [Fact]
+        public void EmptyButtonCaptionsAreLeftOut()
+        {
+            var player = new Satellite_Radio_v2.SiriusXM();
+            player.AssignStatusMsgButtons("Save", "", "Clear", null, "Cancel");
+            Assert.Equal(new[] { "Save", "Clear", "Cancel" }, player.StatusMsgButton.AllElements);
         }
 
         [Fact]

@@ -1160,13 +1160,12 @@ namespace CrestronModule_AMFM_CORE3_MEDIA_PLAYER_ENGINE_V2_2_0
     	        __LocalWait__.RemoveFromList();
                 
                 
-                __context__.SourceCodeLine = 452;
-                // The flag is cleared only after the event is sent. A change during the send
-                // retimes a wait that has already been removed from the list, and the next change
-                // starts a new one.
-                TRANSPORT.TriggerStateChangedEvent ( ) ; 
                 __context__.SourceCodeLine = 453;
+                // The flag is cleared before the event is sent, as for the list, so a change
+                // during the send starts a new wait.
                 G_TRANSPORTSTATECHANGE = (ushort) ( 0 ) ; 
+                __context__.SourceCodeLine = 452;
+                TRANSPORT.TriggerStateChangedEvent ( ) ; 
                 
                 
             }

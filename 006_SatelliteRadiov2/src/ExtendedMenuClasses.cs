@@ -28,7 +28,7 @@ namespace Satellite_Radio_v2
 
     public readonly string Name;
     private Dictionary<string, object> menuDictionary = new Dictionary<string, object>();
-    private readonly XLockObject _sync = new XLockObject();
+    private static readonly XLockObject _sync = new XLockObject();
     private readonly XLockObject _menuDictionarySync = new XLockObject();
     private readonly XLockObject _listSync = new XLockObject();
     private List<MenuItem> _currentList = new List<MenuItem>();

@@ -464,9 +464,8 @@ namespace Satellite_Radio_v2
                     if ((userInput.Length > 0) && (userInput.Length <= 5))
                     {
                         // Five digits can reach 99999, so the range is checked again after
-                        // conversion.
-                        charcode = Convert.ToInt32(userInput);
-                        if (charcode <= 65535)
+                        // conversion; input that is not a number is out of range.
+                        if (int.TryParse(userInput, out charcode) && charcode <= 65535)
                         {       // This is to make sure the user does not overrun the SIMPL+ integer type.
                             CheckPinSplus(charcode);
                         }
@@ -498,12 +497,11 @@ namespace Satellite_Radio_v2
             int buttoncode;
 
             // The number is used only as a range check. Band and frequency reach SIMPL+ as the
-            // original strings. A frequency longer than five characters, or above 65535, is
-            // dropped without a callback, yet true is still returned.
+            // original strings. A frequency longer than five characters, not a number, or above
+            // 65535, is dropped without a callback, yet true is still returned.
             if (frequency.Length <= 5)
             {
-                buttoncode = Convert.ToInt32(frequency);
-                if (buttoncode <= 65535)
+                if (int.TryParse(frequency, out buttoncode) && buttoncode <= 65535)
                 {       // This is to make sure the user does not overrun the SIMPL+ integer type.
                     DirectTuneSplus((SimplSharpString)band, (SimplSharpString)frequency);
                 }
@@ -771,10 +769,11 @@ namespace Satellite_Radio_v2
             j = 0;
             for (i = 0; i < StatusMsgButton.ArraySize; i++)
             {
-                // Null and empty captions are skipped, and j counts only the captions kept.
+                // Null and empty captions are skipped, and j counts and places only the captions
+                // kept.
                 if ((temp[i] != "") && (temp[i] != null))
                 {
-                    StatusMsgButton[i] = temp[i];
+                    StatusMsgButton[j] = temp[i];
                     j++;
                 }
             }

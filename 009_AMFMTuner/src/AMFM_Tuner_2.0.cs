@@ -16,7 +16,7 @@ namespace AMFM_Tuner
     [CrpcObjectAttribute("B1B5776F-6B71-482a-827A-B5089890D405")]
     public class AmFmList: IMenu
     {
-        private readonly XLockObject _sync = new XLockObject();
+        private static readonly XLockObject _sync = new XLockObject();
 
         public readonly string Name;
 
@@ -565,6 +565,7 @@ namespace AMFM_Tuner
             }
             catch (Exception)
             {
+                ErrorLog.Error("Failed AMFM List State Change Event");
             }
 
             // Cleared only after the handlers return, whether or not one of them threw, so the

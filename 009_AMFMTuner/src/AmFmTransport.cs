@@ -10,7 +10,7 @@ namespace AMFM_Tuner
     [CrpcObject("{98F02D15-B21E-4e9e-AF08-EB03C12DF6E4}")]
     public class AmFmTransport : IMediaPlayer
     {
-        private readonly XLockObject _sync = new XLockObject();
+        private static readonly XLockObject _sync = new XLockObject();
         public readonly string Name;
         private static int _nameGenerator = 0;
         private CCriticalSection _dictionarySync = new CCriticalSection();
@@ -871,27 +871,28 @@ namespace AMFM_Tuner
         {
             if (StateChanged != null)
             {
-                // The event carries only the keys set since the last trigger, because the
-                // dictionary is cleared right after the event is raised. The dictionary is read
-                // here without taking _dictionarySync.
-                var args = new MediaPlayerStateChangedEventArgs(myDictionary);
-                try {
-                    StateChanged(this, args);
-                }
-                catch (Exception){
-                    ErrorLog.Error("Failed AMFM Transport State Change Event");
-                }
-                // The clear runs even when a handler threw, so a failed delivery still drops the
+                // The event carries only the keys set since the last trigger: the args copy the
+                // dictionary and it is cleared under the same hold of _dictionarySync, so a change
+                // made meanwhile goes out with the next event.
+                MediaPlayerStateChangedEventArgs args;
+                // The clear runs even when a handler throws, so a failed delivery still drops the
                 // pending changes. With no subscriber nothing is cleared, and changes keep piling
                 // up until someone listens.
                 try
                 {
                     _dictionarySync.Enter();
-                    myDictionary.Clear(); // must clear it after it has been submitted
+                    args = new MediaPlayerStateChangedEventArgs(myDictionary);
+                    myDictionary.Clear(); // must clear it after it has been copied
                 }
                 finally
                 {
                     _dictionarySync.Leave();
+                }
+                try {
+                    StateChanged(this, args);
+                }
+                catch (Exception){
+                    ErrorLog.Error("Failed AMFM Transport State Change Event");
                 }
             }//if
          }//StateChanged
