@@ -81,10 +81,11 @@ namespace Tests
         }
 
         [Fact]
-        public void RemovedChannelLeavesItsCategory()
+        public void RemovedOrMovedChannelLeavesItsCategory()
         {
             var run = Engine(48, @"g.GUIDEINFO$ = \x0200\r1\rRock\x03\x0200\rA\rJazz\x03", @"g.GUIDEINFO$ = \x0201\r42\r\rReal Jazz\rA\r\rSo What\rMiles Davis\r100\r0\x03",
-                @"g.GUIDEINFO$ = \x0201\r2C\r\rWatercolors\rA\r\rBreezin\rGeorge Benson\r100\r0\x03", @"g.GUIDEINFO$ = \x0201\r42\r\r\r\r\r\r\r1\r0\x03", @"g.GUIDEINFO$ = \x020A\rdone\x03");
+                @"g.GUIDEINFO$ = \x0201\r2C\r\rWatercolors\rA\r\rBreezin\rGeorge Benson\r100\r0\x03", @"g.GUIDEINFO$ = \x0201\r42\r\r\r\r\r\r\r1\r0\x03",
+                @"g.GUIDEINFO$ = \x0201\r43\r\rJazz Too\rA\r\r\r\r100\r0\x03", @"g.GUIDEINFO$ = \x0201\r43\r\rRock Now\r1\r\r\r\r100\r0\x03", @"g.GUIDEINFO$ = \x020A\rdone\x03");
             run.WaitFor("g.TUNEDCHANNELNAMEOUT$ = done");
             run.Do(@"g.GUIDEREQUEST$ = 5|25|3|1|10\r");
             Assert.Equal(new[]

@@ -651,6 +651,12 @@ namespace CrestronModule_C2N_TXM_GUIDE_ENGINE_V4_0
                 __context__.SourceCodeLine = 540;
                 CHANNELS [ NUMBER] . NUMBER = (ushort) ( NUMBER ) ; 
                 __context__.SourceCodeLine = 541;
+                // A channel sent again under another category leaves its old one first.
+                if ( Functions.TestForTrue  ( Functions.BoolToInt ( CHANNELS [ NUMBER ] . MAINCATEGORY != MAINCATEGORY ) ) ) 
+                    { 
+                    UPDATECATEGORYMAP (  __context__ , (ushort)( NUMBER ), (ushort)( CHANNELS [ NUMBER ] . MAINCATEGORY ), (ushort)( 0 )) ; 
+                    } 
+                
                 CHANNELS [ NUMBER] . MAINCATEGORY = (ushort) ( MAINCATEGORY ) ; 
                 __context__.SourceCodeLine = 542;
                 CHANNELS [ NUMBER] . TITLE__DOLLAR__  .UpdateValue ( TITLE__DOLLAR__  ) ; 
