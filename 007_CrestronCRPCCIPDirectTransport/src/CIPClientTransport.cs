@@ -129,17 +129,14 @@ namespace Crestron.CRPC.CIPDirectTransport
     {
       switch (pkt.PacketType)
       {
-        case 0x0e:
-          CIPHeartbeatResponse pongPkt = (CIPHeartbeatResponse)pkt;
-          OnCipHeartbeatResponse(pongPkt);
+        case CIPPacketType.HeartbeatResponse:
+          OnCipHeartbeatResponse((CIPHeartbeatResponse)pkt);
           break;
-        case 0x02:
-          CIPConnectResponse ccPkt = (CIPConnectResponse)pkt;
-          OnCipConnect(ccPkt);
+        case CIPPacketType.ConnectResponse:
+          OnCipConnect((CIPConnectResponse)pkt);
           break;
-        case 0x14:
-          CIPData cipPkt = (CIPData)pkt;
-          OnCipData(cipPkt);
+        case CIPPacketType.CrpcData:
+          OnCipData((CIPData)pkt);
           break;
       }
     }

@@ -90,7 +90,7 @@ namespace Crestron.CRPC.CIPDirectTransport
 
     public CIPHeartbeatRequest():base()
     {
-      PacketType = 0x0d;
+      PacketType = CIPPacketType.HeartbeatRequest;
       PacketLength = 2;
     }
 
@@ -116,7 +116,7 @@ namespace Crestron.CRPC.CIPDirectTransport
 
     public CIPHeartbeatResponse() : base()
     {
-      PacketType = 0x0e;
+      PacketType = CIPPacketType.HeartbeatResponse;
       PacketLength = 2;
     }
 
@@ -150,7 +150,7 @@ namespace Crestron.CRPC.CIPDirectTransport
     public CIPConnectRequest()
       : base()
     {
-      PacketType = 0x13;
+      PacketType = CIPPacketType.CrpcConnect;
     }
 
     public CIPConnectRequest(CIPCommon basePacket)
@@ -195,7 +195,7 @@ namespace Crestron.CRPC.CIPDirectTransport
 
     public CIPConnectResponse() : base()
     {
-      PacketType = 0x02;
+      PacketType = CIPPacketType.ConnectResponse;
       PacketLength = 4;
     }
 
@@ -223,7 +223,7 @@ namespace Crestron.CRPC.CIPDirectTransport
   public class CIPData : CIPCommon
   {
     public const int PAYLOAD_LENGTH = 1;
-    public const ushort _maxPacket = 65534;
+    public const ushort MAX_PACKET = 65534;
     public byte Flags;
     public byte[] DataBytes;
 
@@ -234,7 +234,7 @@ namespace Crestron.CRPC.CIPDirectTransport
 
     public CIPData()
     {
-      PacketType = 0x14;
+      PacketType = CIPPacketType.CrpcData;
     }
 
     public override void SerializeInternal(NetworkStream outStream)

@@ -82,16 +82,13 @@ namespace Crestron.CRPC.CIPDirectTransport
             switch (pkt.PacketType)
             {
                 case CIPPacketType.HeartbeatRequest:
-                    var hbrPkt = (CIPHeartbeatRequest)pkt;
-                    OnCipHeartbeatRequest(hbrPkt);
+                    OnCipHeartbeatRequest((CIPHeartbeatRequest)pkt);
                     break;
                 case CIPPacketType.CrpcConnect:
-                    var connectPkt = (CIPConnectRequest)pkt;
-                    OnCipConnect(connectPkt);
+                    OnCipConnect((CIPConnectRequest)pkt);
                     break;
                 case CIPPacketType.CrpcData:
-                    var dataPkt = (CIPData)pkt;
-                    OnCipData(dataPkt);
+                    OnCipData((CIPData)pkt);
                     break;
             }
         }

@@ -26,19 +26,19 @@ namespace Crestron.CRPC.CIPDirectTransport
 
       switch (packet.PacketType)
       {
-        case 0x02:
+        case CIPPacketType.ConnectResponse:
           pkt = new CIPConnectResponse(packet);
           break;
-        case 0x0d:
+        case CIPPacketType.HeartbeatRequest:
           pkt = new CIPHeartbeatRequest(packet);
           break;
-        case 0x0E:
+        case CIPPacketType.HeartbeatResponse:
           pkt = new CIPHeartbeatResponse(packet);
           break;
-        case 0x13:
+        case CIPPacketType.CrpcConnect:
           pkt = new CIPConnectRequest(packet);
           break;
-        case 0x14:
+        case CIPPacketType.CrpcData:
           pkt = new CIPData(packet);
           break;
         default:

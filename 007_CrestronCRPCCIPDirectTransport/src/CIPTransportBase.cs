@@ -187,12 +187,12 @@ namespace Crestron.CRPC.CIPDirectTransport
     void SerializeCrpcData(byte[] data)
     {
       int index = 0;
-      if (data.Length > CIPData._maxPacket)
+      if (data.Length > CIPData.MAX_PACKET)
       {
         while (index < data.Length)
         {
           var pkt = new CIPData();
-          int len = ((data.Length - index) > CIPData._maxPacket) ? CIPData._maxPacket : data.Length - index;
+          int len = ((data.Length - index) > CIPData.MAX_PACKET) ? CIPData.MAX_PACKET : data.Length - index;
           byte[] pktData = new byte[len];
           Array.Copy(data, index, pktData, 0, len);
           pkt.DataBytes = pktData;
