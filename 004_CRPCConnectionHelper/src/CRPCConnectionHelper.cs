@@ -31,18 +31,18 @@ namespace CRPCConnectionHelper
         private static readonly XLockObject _postprocesssync = new XLockObject();
         private static readonly XLockObject _registereventsync = new XLockObject();
 
-        private bool _eventsRegsisteredBackingVariable;
+        private bool _eventsRegisteredBackingVariable;
 
         private bool _eventsRegistered
         {
             get
             {
-                return _eventsRegsisteredBackingVariable;
+                return _eventsRegisteredBackingVariable;
             }
 
             set
             {
-                _eventsRegsisteredBackingVariable = value;
+                _eventsRegisteredBackingVariable = value;
             }
         }
 
@@ -126,7 +126,7 @@ namespace CRPCConnectionHelper
                 // Requests queued while the adapter had no usable address are replayed now. When
                 // the queue is not empty the refresh branch is skipped, so a transport that was
                 // running is not restarted from its saved parameters in this call.
-                if (UninitializedTransports[adapterID].Count > 0) // this will initiailze any transports that were not able to aquire an IP address
+                if (UninitializedTransports[adapterID].Count > 0) // this will initialize any transports that were not able to acquire an IP address
                 {
                     CIPTransportPostProcess(adapterID);
                 }
@@ -241,7 +241,7 @@ namespace CRPCConnectionHelper
 
                         // The saved parameters are written only after a start, and they are what
                         // the address-change handler uses to rebuild the transport.
-                        CIPTransportParams[adapterID].CIPTransportInitialized = InitializeCipTransport(CRPCService[adapterID], CIPTransport[adapterID], enableCIPLogging ? Logger[adapterID] : null,
+                        CIPTransportParams[adapterID].CIPTransportInitialized = StartCipTransport(CRPCService[adapterID], CIPTransport[adapterID], enableCIPLogging ? Logger[adapterID] : null,
                             port, ipAddress);
                         CIPTransportParams[adapterID].adapterID = adapterID;
                         CIPTransportParams[adapterID].enableCIPLogging = enableCIPLogging;
@@ -270,7 +270,7 @@ namespace CRPCConnectionHelper
         /// This method always returns true, so the initialized flag depends only on the calls not
         /// throwing.
         /// </summary>
-        private bool InitializeCipTransport(CrpcService service, CIPServerTransport transport, ModuleLogger logger, ushort port, string IPAddress)
+        private bool StartCipTransport(CrpcService service, CIPServerTransport transport, ModuleLogger logger, ushort port, string IPAddress)
         {
             // Construct and initialize a CIP Transport with the passed in port number and CRPC TCP Server Transport
             transport.InitializeAny(IPAddress, port, logger);

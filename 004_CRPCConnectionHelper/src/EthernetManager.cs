@@ -13,14 +13,14 @@ namespace CRPCConnectionHelper
         {
             // A processor with an external Ethernet interface is treated as having a router, which
             // enables adapter 1 polling and port forwarding.
-            _hasRouter = InitialParametersClass.NumberOfExternalEthernetInterfaces == 0 ? false : true;
+            _hasRouter = InitialParametersClass.NumberOfExternalEthernetInterfaces != 0;
 
             // Both addresses start out marked invalid, so the first usable address CheckIP reads
             // counts as a change and raises the event.
             _ipAddress[0] = "0.0.0.0";
             _ipAddress[1] = "0.0.0.0";
 
-            // zero indexed adapter, the onboard adapter is usually 0.  the extonal adapter is 1.
+            // zero indexed adapter, the onboard adapter is usually 0.  the external adapter is 1.
             CheckIP(0);
             StartPolling(0, 5000);
 
@@ -31,25 +31,25 @@ namespace CRPCConnectionHelper
             }
         }
 
-        private bool _hasRouterbackingVariable;
+        private bool _hasRouterBackingVariable;
 
         private bool _hasRouter
         {
             get
             {
-                return _hasRouterbackingVariable;
+                return _hasRouterBackingVariable;
             }
 
             set
             {
-                _hasRouterbackingVariable = value;
+                _hasRouterBackingVariable = value;
             }
         }
 
         public delegate void IPAddressChangedParams(string IPAddress, short AdapterID, bool ValidAddress);
         public event IPAddressChangedParams IPAddressChanged;
 
-        private bool[] _ipAddressisValid = new bool[2];
+        private bool[] _ipAddressIsValid = new bool[2];
         private string[] _ipAddress = new string[2];
         private CTimer[] AdapterTimer = new CTimer[2];
 
@@ -61,7 +61,7 @@ namespace CRPCConnectionHelper
         /// </summary>
         internal string GetIPAddress(short adapterID)
         {
-            return _ipAddressisValid[adapterID] ? _ipAddress[adapterID] : string.Empty;
+            return _ipAddressIsValid[adapterID] ? _ipAddress[adapterID] : string.Empty;
         }
 
 
@@ -85,7 +85,7 @@ namespace CRPCConnectionHelper
             short _adapterID = (short)adapterID;
             CheckIP(_adapterID);
 
-            if (_ipAddressisValid[_adapterID])
+            if (_ipAddressIsValid[_adapterID])
                 AdapterTimer[_adapterID].Reset(300000);
             else
                 AdapterTimer[_adapterID].Reset(10000);
@@ -102,16 +102,16 @@ namespace CRPCConnectionHelper
                 if (tempIP != null && tempIP != string.Empty && tempIP != "0.0.0.0" && !tempIP.StartsWith("169"))
                 {
                     _ipAddress[adapterID] = tempIP;
-                    _ipAddressisValid[adapterID] = true;
+                    _ipAddressIsValid[adapterID] = true;
                 }
-                else if (_ipAddressisValid[adapterID])  // this stops the callback from being hit multiple times in the event the ip address is invalid
+                else if (_ipAddressIsValid[adapterID])  // this stops the callback from being hit multiple times in the event the ip address is invalid
                 {
                     if (tempIP != null)
                         _ipAddress[adapterID] = tempIP;
                     else
                         _ipAddress[adapterID] = "0.0.0.0";
 
-                    _ipAddressisValid[adapterID] = false;
+                    _ipAddressIsValid[adapterID] = false;
                 }
                 else
                 {
@@ -124,7 +124,7 @@ namespace CRPCConnectionHelper
 
                 if (handler != null)
                 {
-                    handler(_ipAddress[adapterID], adapterID, _ipAddressisValid[adapterID]);
+                    handler(_ipAddress[adapterID], adapterID, _ipAddressIsValid[adapterID]);
                 }
             }
         }
@@ -165,7 +165,7 @@ namespace CRPCConnectionHelper
                 {
                     // Without a valid internal address no forward is added, and the message is the
                     // only trace.
-                    if (_ipAddressisValid[1])
+                    if (_ipAddressIsValid[1])
                     {
                         CrestronEthernetHelper.AddPortForwarding(port, port, _ipAddress[1], "TCP");
                     }
