@@ -101,8 +101,7 @@ namespace Satellite_Radio_v2
         using (new XLock(_menuDictionarySync)) {
             if (StateChanged != null)
             {
-                var crpcArgs = new MenuStateChangedEventArgs(menuDictionary);
-                StateChanged(this, crpcArgs);
+                StateChanged(this, new MenuStateChangedEventArgs(menuDictionary));
                 menuDictionary.Clear();
             }
         }
@@ -125,8 +124,7 @@ namespace Satellite_Radio_v2
     {
         if (ListChanged != null)
         {
-            var mue = new MenuUpdateEventArgs(item, count);
-            ListChanged(this, mue);
+            ListChanged(this, new MenuUpdateEventArgs(item, count));
         }
     }
 
@@ -134,8 +132,7 @@ namespace Satellite_Radio_v2
     {
         if (ClearChanged != null)
         {
-            var mce = new MenuClearEventArgs();
-            ClearChanged(this, mce);
+            ClearChanged(this, new MenuClearEventArgs());
         }
     }
 
@@ -234,21 +231,21 @@ namespace Satellite_Radio_v2
     public string Sorted { get; set; }
 
 
-    private int _maxreqItems;
+    private int _maxReqItems;
     [CrpcMember("MaxReqItems")]
     public int MaxReqItems
     {
-        get { return _maxreqItems; }
+        get { return _maxReqItems; }
         set
         {
-            _maxreqItems = value;
+            _maxReqItems = value;
             using (new XLock(_menuDictionarySync))
             {
                 if (menuDictionary.Keys.Contains("MaxReqItems"))
                 {
                     menuDictionary.Remove("MaxReqItems");
                 }
-                menuDictionary.Add("MaxReqItems", _maxreqItems);
+                menuDictionary.Add("MaxReqItems", _maxReqItems);
             }
 
         }

@@ -30,7 +30,7 @@ namespace Satellite_Radio_v2
         /// </summary>
         private static readonly XLockObject _sync = new XLockObject();
         /// <summary>
-        /// Guards _mediaplayerDictionary, which the property setters fill and
+        /// Guards _mediaPlayerDictionary, which the property setters fill and
         /// TriggerStateChangedEvent sends and empties.
         /// </summary>
         private readonly XLockObject _mediaPlayerDictionarySync = new XLockObject();
@@ -69,11 +69,11 @@ namespace Satellite_Radio_v2
         private int _SavePresetPending = 0;
         private int _PresetToSave = 0;
         private int _PinEntryPending = 0;
-        string _albumarturl;
+        string _albumArtUrl;
         public string SiriusXMMenuName = string.Empty;
 
         /// <summary>
-        /// Satplus to Csharp callback "next preset"
+        /// SIMPL+ to C# callback "next preset"
         /// </summary>
         public DelegateFnNoParams NextPresetSplus
         {
@@ -82,7 +82,7 @@ namespace Satellite_Radio_v2
         }
 
         /// <summary>
-        /// Satplus to Csharp callback "previous preset"
+        /// SIMPL+ to C# callback "previous preset"
         /// </summary>
         public DelegateFnNoParams PreviousPresetSplus
         {
@@ -91,7 +91,7 @@ namespace Satellite_Radio_v2
         }
 
         /// <summary>
-        /// Satplus to Csharp callback "Tune Up"
+        /// SIMPL+ to C# callback "Tune Up"
         /// </summary>
         public DelegateFnNoParams TuneUpSplus
         {
@@ -100,7 +100,7 @@ namespace Satellite_Radio_v2
         }
 
         /// <summary>
-        /// Satplus to Csharp callback "Tune Down"
+        /// SIMPL+ to C# callback "Tune Down"
         /// </summary>
         public DelegateFnNoParams TuneDownSplus
         {
@@ -109,7 +109,7 @@ namespace Satellite_Radio_v2
         }
 
         /// <summary>
-        /// Satplus to Csharp callback when CategoryUp 
+        /// SIMPL+ to C# callback when CategoryUp 
         /// </summary>
         public DelegateFnNoParams CategoryUpSplus
         {
@@ -118,7 +118,7 @@ namespace Satellite_Radio_v2
         }
 
         /// <summary>
-        /// Satplus to Csharp callback when CategoryDown 
+        /// SIMPL+ to C# callback when CategoryDown 
         /// </summary>
         public DelegateFnNoParams CategoryDownSplus
         {
@@ -127,7 +127,7 @@ namespace Satellite_Radio_v2
         }
 
         /// <summary>
-        /// Satplus to Csharp callback when user cancel PIN entry
+        /// SIMPL+ to C# callback when user cancel PIN entry
         /// </summary>
         public DelegateFnNoParams PINEntryCanceledSplus
         {
@@ -136,7 +136,7 @@ namespace Satellite_Radio_v2
         }
 
         /// <summary>
-        /// Satplus to Csharp callback when user input is enter
+        /// SIMPL+ to C# callback when user input is enter
         /// </summary>
         public DelegateFnString UserInputSplus
         {
@@ -145,7 +145,7 @@ namespace Satellite_Radio_v2
         }
 
         /// <summary>
-        /// Satplus to Csharp callback when a Preset save over is approved by the UI.
+        /// SIMPL+ to C# callback when a Preset save over is approved by the UI.
         /// </summary>
         public DelegateFnInt SavePresetSplus
         {
@@ -154,7 +154,7 @@ namespace Satellite_Radio_v2
         }
 
         /// <summary>
-        /// Satplus to Csharp callback when recalling a preset.
+        /// SIMPL+ to C# callback when recalling a preset.
         /// </summary>
         public DelegateFnInt RecallPresetSplus
         {
@@ -163,7 +163,7 @@ namespace Satellite_Radio_v2
         }
 
         /// <summary>
-        /// Satplus to Csharp callback when clearing a preset.
+        /// SIMPL+ to C# callback when clearing a preset.
         /// </summary>
         public DelegateFnInt ClearPresetSplus
         {
@@ -172,7 +172,7 @@ namespace Satellite_Radio_v2
         }
 
         /// <summary>
-        /// Satplus to Csharp callback when verifying pin.
+        /// SIMPL+ to C# callback when verifying pin.
         /// </summary>
         public DelegateFnInt CheckPinSplus
         {
@@ -181,7 +181,7 @@ namespace Satellite_Radio_v2
         }
 
         /// <summary>
-        /// Satplus to Csharp callback when user inputs band and freq into keypad dialog..
+        /// SIMPL+ to C# callback when user inputs band and freq into keypad dialog..
         /// </summary>
         public DelegateFn2Strings DirectTuneSplus
         {
@@ -220,7 +220,7 @@ namespace Satellite_Radio_v2
         /// Holds only the properties changed since the last StateChanged event. Each key keeps its
         /// latest value.
         /// </summary>
-        private Dictionary<string, object> _mediaplayerDictionary = new Dictionary<string, object>();
+        private Dictionary<string, object> _mediaPlayerDictionary = new Dictionary<string, object>();
 
 
 
@@ -420,12 +420,12 @@ namespace Satellite_Radio_v2
         [CrpcMemberAttribute("StatusMsgResponse")]
         public bool StatusMsgResponse(int id, string userInput, int state, bool localExit)
         {
-            int charcode;
+            int pin;
 
             // A preset save dialog takes priority over PIN entry. Only one of the two branches is
             // handled per response.
             if (SavePresetPending == 1)
-            {      // If StatusMsg action was for preset in progress, send action to preset save/runtime functionality in Satplus.
+            {      // If StatusMsg action was for preset in progress, send action to preset save/runtime functionality in SIMPL+.
                 // id is the 1-based position of the pressed button, so id 1 reads
                 // StatusMsgButton[0]. An id of 0 or less means the dialog was dismissed.
                 if (id > 0)
@@ -465,9 +465,9 @@ namespace Satellite_Radio_v2
                     {
                         // Five digits can reach 99999, so the range is checked again after
                         // conversion; input that is not a number is out of range.
-                        if (int.TryParse(userInput, out charcode) && charcode <= 65535)
+                        if (int.TryParse(userInput, out pin) && pin <= 65535)
                         {       // This is to make sure the user does not overrun the SIMPL+ integer type.
-                            CheckPinSplus(charcode);
+                            CheckPinSplus(pin);
                         }
                         else
                         {
@@ -494,14 +494,14 @@ namespace Satellite_Radio_v2
         [CrpcMemberAttribute("DirectTune")]
         public bool DirectTune(string band, string frequency)
         {
-            int buttoncode;
+            int frequencyNumber;
 
             // The number is used only as a range check. Band and frequency reach SIMPL+ as the
             // original strings. A frequency longer than five characters, not a number, or above
             // 65535, is dropped without a callback, yet true is still returned.
             if (frequency.Length <= 5)
             {
-                if (int.TryParse(frequency, out buttoncode) && buttoncode <= 65535)
+                if (int.TryParse(frequency, out frequencyNumber) && frequencyNumber <= 65535)
                 {       // This is to make sure the user does not overrun the SIMPL+ integer type.
                     DirectTuneSplus((SimplSharpString)band, (SimplSharpString)frequency);
                 }
@@ -576,18 +576,18 @@ namespace Satellite_Radio_v2
         {
             get
             {
-                return _albumarturl;
+                return _albumArtUrl;
             }
             set
             {
-                _albumarturl = value;
-                using (XLock l = new XLock(_mediaPlayerDictionarySync))
+                _albumArtUrl = value;
+                using (new XLock(_mediaPlayerDictionarySync))
                 {
                     // Removing the key and then adding it replaces any earlier value, so only the
                     // last URL set before a trigger is sent.
-                    if (_mediaplayerDictionary.Keys.Contains("AlbumArtUrl"))
-                        _mediaplayerDictionary.Remove("AlbumArtUrl");
-                    _mediaplayerDictionary.Add("AlbumArtUrl", value);
+                    if (_mediaPlayerDictionary.Keys.Contains("AlbumArtUrl"))
+                        _mediaPlayerDictionary.Remove("AlbumArtUrl");
+                    _mediaPlayerDictionary.Add("AlbumArtUrl", value);
                 }
             }
         }
@@ -628,13 +628,13 @@ namespace Satellite_Radio_v2
             {
                 _mediaReady = value;
 
-                using (XLock l = new XLock(_mediaPlayerDictionarySync))
+                using (new XLock(_mediaPlayerDictionarySync))
                 {
                     // Queues the new ready state for the next StateChanged event. The field is
                     // updated even when no event is sent.
-                    if (_mediaplayerDictionary.Keys.Contains("MediaReady"))
-                        _mediaplayerDictionary.Remove("MediaReady");
-                    _mediaplayerDictionary.Add("MediaReady", _mediaReady);
+                    if (_mediaPlayerDictionary.Keys.Contains("MediaReady"))
+                        _mediaPlayerDictionary.Remove("MediaReady");
+                    _mediaPlayerDictionary.Add("MediaReady", _mediaReady);
                 }
             }
         }
@@ -783,11 +783,11 @@ namespace Satellite_Radio_v2
         }
 
         /// <summary>
-        /// Sets TextLine index with string and can be added to the _mediaplayerDictionary if necessary.
+        /// Sets TextLine index with string and can be added to the _mediaPlayerDictionary if necessary.
         /// </summary>
         /// <param name="index"></param>
         /// <param name="text"></param>
-        public void SetTextLine(int index, string text, int addtoDictionary)
+        public void SetTextLine(int index, string text, int addToDictionary)
         {
             // Null is stored as an empty string so TextLines never holds null for the panel.
             if (text != null)
@@ -798,16 +798,16 @@ namespace Satellite_Radio_v2
             {
                 _textLine[index] = "";
             }
-            // With addtoDictionary set to 1, the whole text-line array is queued, not just this
+            // With addToDictionary set to 1, the whole text-line array is queued, not just this
             // index. Callers can set several lines with 0 and pass 1 on the last one to queue a
             // single update.
-            if (addtoDictionary == 1)
+            if (addToDictionary == 1)
             {
-                using (XLock l = new XLock(_mediaPlayerDictionarySync))
+                using (new XLock(_mediaPlayerDictionarySync))
                 {
-                    if (_mediaplayerDictionary.Keys.Contains("TextLines"))
-                        _mediaplayerDictionary.Remove("TextLines");
-                    _mediaplayerDictionary.Add("TextLines", _textLine.AllElements);
+                    if (_mediaPlayerDictionary.Keys.Contains("TextLines"))
+                        _mediaPlayerDictionary.Remove("TextLines");
+                    _mediaPlayerDictionary.Add("TextLines", _textLine.AllElements);
                 }
             }
 
@@ -817,15 +817,14 @@ namespace Satellite_Radio_v2
         public void TriggerBusyEvent(int state, int timeoutval)
         {
             // Only 1 turns busy on. Any other value turns it off.
-            bool on = (state == 1) ? true : false;
+            bool on = state == 1;
             // The Busy property is updated even when nobody is subscribed, so a later read still
             // reports the current state.
             Busy.on = on;
             Busy.timeoutSec = timeoutval;
             if (_busyEvent != null)
             {
-                MediaPlayerBusyEventArgs temp = new MediaPlayerBusyEventArgs(on, timeoutval);
-                _busyEvent(this, temp);
+                _busyEvent(this, new MediaPlayerBusyEventArgs(on, timeoutval));
             }
         }
 
@@ -837,17 +836,16 @@ namespace Satellite_Radio_v2
         {
             // The lock is held while sending and clearing, so a setter running during the send
             // cannot have its change wiped out unsent.
-            using (XLock l = new XLock(_mediaPlayerDictionarySync))
+            using (new XLock(_mediaPlayerDictionarySync))
             {
                 // With no subscriber or nothing queued, the dictionary is kept, so changes wait
                 // for the next trigger.
-                if ((_stateChangedEvent != null) && (_mediaplayerDictionary.Count > 0))
+                if ((_stateChangedEvent != null) && (_mediaPlayerDictionary.Count > 0))
                 {
-                    MediaPlayerStateChangedEventArgs temp = new MediaPlayerStateChangedEventArgs(_mediaplayerDictionary);
-                    _stateChangedEvent(this, temp);
+                    _stateChangedEvent(this, new MediaPlayerStateChangedEventArgs(_mediaPlayerDictionary));
                     // The dictionary is cleared after the event so the next one carries only new
                     // changes.
-                    _mediaplayerDictionary.Clear();
+                    _mediaPlayerDictionary.Clear();
                 }
             }
         }
@@ -860,7 +858,7 @@ namespace Satellite_Radio_v2
         public void TriggerStatusMsgEvent(string text, int timeoutSec, string userInputRequired, int show)
         {
             // Only 1 shows the dialog. Any other value hides it.
-            bool on = (show == 1) ? true : false;
+            bool on = show == 1;
             int i;
 
             StatusMsg.text = text;
@@ -878,8 +876,7 @@ namespace Satellite_Radio_v2
             }
             if (_statusMsgChangedEvent != null)
             {
-                MediaPlayerStatusMsgEventArgs temp = new MediaPlayerStatusMsgEventArgs(text, timeoutSec, userInputRequired, "", on, StatusMsgButton.AllElements, false);
-                _statusMsgChangedEvent(this, temp);
+                _statusMsgChangedEvent(this, new MediaPlayerStatusMsgEventArgs(text, timeoutSec, userInputRequired, "", on, StatusMsgButton.AllElements, false));
             }
         }
 
