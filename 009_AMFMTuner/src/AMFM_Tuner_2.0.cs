@@ -60,7 +60,7 @@ namespace AMFM_Tuner
         /// Pending state changes keyed by CRPC member name. The setters add to it, and
         /// TriggerStateChangedEvent sends it and clears it.
         /// </summary>
-        private Dictionary<string, object> myDictionary = new Dictionary<string, object>();
+        private Dictionary<string, object> menuDictionary = new Dictionary<string, object>();
 
         private DelegateFnInt _select;
         public DelegateFnInt d_Select { get { return _select; } set { _select = value; } }
@@ -81,15 +81,15 @@ namespace AMFM_Tuner
         public void Initialize(int fsSize, int lsSize, int gdSize)
         {
             //initialize arrays that are used for storing chosen menu items and general menu items
-            _findSupported = new string[(int)fsSize];
+            _findSupported = new string[fsSize];
             for (int i = 0; i < _findSupported.Length; i++)
                 _findSupported[i] = String.Empty;
 
-            _listSpecificFunctions = new string[(int)lsSize];
+            _listSpecificFunctions = new string[lsSize];
             for (int i = 0; i < _listSpecificFunctions.Length; i++)
                 _listSpecificFunctions[i] = String.Empty;
 
-            _getData = new string[(int)gdSize];
+            _getData = new string[gdSize];
             for (int i = 0; i < _getData.Length; i++)
                 _getData[i] = String.Empty;
 
@@ -105,8 +105,8 @@ namespace AMFM_Tuner
             //CRPC engine gives exception if the dictionary doesn't get cleared and the trigger stateChanged event 
             //for any member attribute is set that is not also added to the dictionary
             //So need to always clear before the event is set and not use dictionary if the member attr is overwritten by another function
-            if (myDictionary.Count() > 0)
-                myDictionary.Clear();
+            if (menuDictionary.Count > 0)
+                menuDictionary.Clear();
         }
 
         // Interface methods
@@ -158,15 +158,15 @@ namespace AMFM_Tuner
             // keep whatever they held before.
             d_GetData(item, count);
 
-            MenuItem[] a;
+            MenuItem[] items;
 
             // count must not exceed the gdSize given to Initialize, or reading _getData throws
             // IndexOutOfRangeException. Only L1 carries text; L2 and URL are always empty.
-            a = new MenuItem[count];
+            items = new MenuItem[count];
             for (int i = 0; i < count; i++)
-                a[i] = new MenuItem { L1 = _getData[i], L2 = "", URL = "" };
+                items[i] = new MenuItem { L1 = _getData[i], L2 = "", URL = "" };
 
-            return a;
+            return items;
         }
 
         public void SetData(int i, string s)
@@ -179,10 +179,10 @@ namespace AMFM_Tuner
         [CrpcMemberAttribute("Find")]
         public Dictionary<string, int> Find(string query)
         {
-            Dictionary<string, int> a = new Dictionary<string, int>();
+            Dictionary<string, int> result = new Dictionary<string, int>();
             // This always returns the single entry "Find" mapped to 0, whatever the query.
-            a.Add("Find", 0);
-            return a;
+            result.Add("Find", 0);
+            return result;
         }
 
         [CrpcMemberAttribute("Create")]
@@ -229,11 +229,11 @@ namespace AMFM_Tuner
 
                 // Removing the old entry first lets a property be set more than once between
                 // triggers without Add throwing. The last value set is the one sent.
-                if (myDictionary.Keys.Contains("Version"))
-                    myDictionary.Remove("Version");
+                if (menuDictionary.Keys.Contains("Version"))
+                    menuDictionary.Remove("Version");
 
                 //Dictionary does not allow using same key more than once/clear after every time the menu event statechanged is triggered
-                myDictionary.Add("Version", value);
+                menuDictionary.Add("Version", value);
             }
         }
         [CrpcMemberAttribute("Instance")]
@@ -243,9 +243,9 @@ namespace AMFM_Tuner
             set
             {
                 _instance = value;
-                if (myDictionary.Keys.Contains("Instance"))
-                    myDictionary.Remove("Instance");
-                myDictionary.Add("Instance", value);
+                if (menuDictionary.Keys.Contains("Instance"))
+                    menuDictionary.Remove("Instance");
+                menuDictionary.Add("Instance", value);
             }
         }
         [CrpcMemberAttribute("Language")]
@@ -255,9 +255,9 @@ namespace AMFM_Tuner
             set
             {
                 _language = value;
-                if (myDictionary.Keys.Contains("Language"))
-                    myDictionary.Remove("Language");
-                myDictionary.Add("Language", value);
+                if (menuDictionary.Keys.Contains("Language"))
+                    menuDictionary.Remove("Language");
+                menuDictionary.Add("Language", value);
             }
         }
         [CrpcMemberAttribute("Title")]
@@ -267,9 +267,9 @@ namespace AMFM_Tuner
             set
             {
                 _title = value;
-                if (myDictionary.Keys.Contains("Title"))
-                    myDictionary.Remove("Title");
-                myDictionary.Add("Title", value);
+                if (menuDictionary.Keys.Contains("Title"))
+                    menuDictionary.Remove("Title");
+                menuDictionary.Add("Title", value);
             }
         }
         [CrpcMemberAttribute("ItemCnt")]
@@ -279,9 +279,9 @@ namespace AMFM_Tuner
             set
             {
                 _itemCnt = value;
-                if (myDictionary.Keys.Contains("ItemCnt"))
-                    myDictionary.Remove("ItemCnt");
-                myDictionary.Add("ItemCnt", value);
+                if (menuDictionary.Keys.Contains("ItemCnt"))
+                    menuDictionary.Remove("ItemCnt");
+                menuDictionary.Add("ItemCnt", value);
             }
         }
         [CrpcMemberAttribute("FindDesired")]
@@ -291,9 +291,9 @@ namespace AMFM_Tuner
             set
             {
                 _findDesired = value;
-                if (myDictionary.Keys.Contains("FindDesired"))
-                    myDictionary.Remove("FindDesired");
-                myDictionary.Add("FindDesired", value);
+                if (menuDictionary.Keys.Contains("FindDesired"))
+                    menuDictionary.Remove("FindDesired");
+                menuDictionary.Add("FindDesired", value);
             }
         }
         [CrpcMemberAttribute("FindSupported")]
@@ -303,9 +303,9 @@ namespace AMFM_Tuner
             set
             {
                 _findSupported = value;
-                if (myDictionary.Keys.Contains("FindSupported"))
-                    myDictionary.Remove("FindSupported");
-                myDictionary.Add("FindSupported", value);
+                if (menuDictionary.Keys.Contains("FindSupported"))
+                    menuDictionary.Remove("FindSupported");
+                menuDictionary.Add("FindSupported", value);
             }
         }
         [CrpcMemberAttribute("FindAvailable")]
@@ -321,9 +321,9 @@ namespace AMFM_Tuner
             set
             {
                 _level = value;
-                if (myDictionary.Keys.Contains("Level"))
-                    myDictionary.Remove("Level");
-                myDictionary.Add("Level", value);
+                if (menuDictionary.Keys.Contains("Level"))
+                    menuDictionary.Remove("Level");
+                menuDictionary.Add("Level", value);
             }
         }
         [CrpcMemberAttribute("Sorted")]
@@ -333,9 +333,9 @@ namespace AMFM_Tuner
             set
             {
                 _sorted = value;
-                if (myDictionary.Keys.Contains("Sorted"))
-                    myDictionary.Remove("Sorted");
-                myDictionary.Add("Sorted", value);
+                if (menuDictionary.Keys.Contains("Sorted"))
+                    menuDictionary.Remove("Sorted");
+                menuDictionary.Add("Sorted", value);
             }
         }
         [CrpcMemberAttribute("MaxReqItems")]
@@ -345,9 +345,9 @@ namespace AMFM_Tuner
             set
             {
                 _maxReqItems = value;
-                if (myDictionary.Keys.Contains("MaxReqItems"))
-                    myDictionary.Remove("MaxReqItems");
-                myDictionary.Add("MaxReqItems", value);
+                if (menuDictionary.Keys.Contains("MaxReqItems"))
+                    menuDictionary.Remove("MaxReqItems");
+                menuDictionary.Add("MaxReqItems", value);
             }
         }
         [CrpcMemberAttribute("ListSpecificFunctions")]
@@ -357,9 +357,9 @@ namespace AMFM_Tuner
             set
             {
                 _listSpecificFunctions = value;
-                if (myDictionary.Keys.Contains("ListSpecificFunctions"))
-                    myDictionary.Remove("ListSpecificFunctions");
-                myDictionary.Add("ListSpecificFunctions", value);
+                if (menuDictionary.Keys.Contains("ListSpecificFunctions"))
+                    menuDictionary.Remove("ListSpecificFunctions");
+                menuDictionary.Add("ListSpecificFunctions", value);
             }
         }
 
@@ -378,9 +378,9 @@ namespace AMFM_Tuner
             set
             {
                 _listItemIcons = value;
-                if (myDictionary.Keys.Contains("ListItemIcons"))
-                    myDictionary.Remove("ListItemIcons");
-                myDictionary.Add("ListItemIcons", value);
+                if (menuDictionary.Keys.Contains("ListItemIcons"))
+                    menuDictionary.Remove("ListItemIcons");
+                menuDictionary.Add("ListItemIcons", value);
             }
         }
 
@@ -399,9 +399,9 @@ namespace AMFM_Tuner
             set
             {
                 _actionsSupported = value;
-                if (myDictionary.Keys.Contains("ActionsSupported"))
-                    myDictionary.Remove("ActionsSupported");
-                myDictionary.Add("ActionsSupported", value);
+                if (menuDictionary.Keys.Contains("ActionsSupported"))
+                    menuDictionary.Remove("ActionsSupported");
+                menuDictionary.Add("ActionsSupported", value);
             }
         }
 
@@ -412,9 +412,9 @@ namespace AMFM_Tuner
             set
             {
                 _actionsAvailable = value;
-                if (myDictionary.Keys.Contains("ActionsAvailable"))
-                    myDictionary.Remove("ActionsAvailable");
-                myDictionary.Add("ActionsAvailable", value);
+                if (menuDictionary.Keys.Contains("ActionsAvailable"))
+                    menuDictionary.Remove("ActionsAvailable");
+                menuDictionary.Add("ActionsAvailable", value);
             }
         }
         [CrpcMemberAttribute("Subtitle")]
@@ -424,9 +424,9 @@ namespace AMFM_Tuner
             set
             {
                 _subtitle = value;
-                if (myDictionary.Keys.Contains("Subtitle"))
-                    myDictionary.Remove("Subtitle");
-                myDictionary.Add("Subtitle", value);
+                if (menuDictionary.Keys.Contains("Subtitle"))
+                    menuDictionary.Remove("Subtitle");
+                menuDictionary.Add("Subtitle", value);
             }
         }
 
@@ -523,7 +523,7 @@ namespace AMFM_Tuner
         public void _TriggerBusyEvent(int ion, int timeoutSec)
         {
             // Any nonzero value means on, so 1 and -1 both turn busy on.
-            bool on = (ion == 0) ? false : true;
+            bool on = ion != 0;
 
             if (_busyChanged == null)
                 return;
@@ -557,7 +557,7 @@ namespace AMFM_Tuner
             if (_stateChanged == null)
                 return;
 
-            var eventArgs = new MenuStateChangedEventArgs(myDictionary);
+            var eventArgs = new MenuStateChangedEventArgs(menuDictionary);
 
             try
             {
@@ -570,7 +570,7 @@ namespace AMFM_Tuner
 
             // Cleared only after the handlers return, whether or not one of them threw, so the
             // next batch of setter calls starts empty.
-            myDictionary.Clear();
+            menuDictionary.Clear();
         }
 
         [CrpcMemberAttribute("StatusMsgMenuChanged")]

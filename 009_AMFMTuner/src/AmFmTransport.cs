@@ -15,7 +15,7 @@ namespace AMFM_Tuner
         private static int _nameGenerator = 0;
         private CCriticalSection _dictionarySync = new CCriticalSection();
         public string AmFmListName = string.Empty;
-        private Dictionary<string,object> myDictionary = new Dictionary<string, object>();
+        private Dictionary<string,object> mediaPlayerDictionary = new Dictionary<string, object>();
         //Function delegate setups
         private DelegateFnString d_bandSelect;
         private DelegateFn2Strings d_directTune;
@@ -120,8 +120,8 @@ namespace AMFM_Tuner
         private string _mediaType;
         private string _playerIconURL;
         private string[] _textLines;
-        private string[] _Band;
-        private MediaPlayerBusy _Busy;
+        private string[] _band;
+        private MediaPlayerBusy _busy;
 
         #endregion
 
@@ -143,7 +143,7 @@ namespace AMFM_Tuner
         /// <param name="asSize">The number of CRPC actions this transport supports.</param>
         /// <param name="aaSize">The number of CRPC actions available property this transport supports.</param>
         /// <param name="tlSize">The number of available and supported text lines</param>
-        /// <param name="bSize">The number of supported and avabilable bands.</param>
+        /// <param name="bSize">The number of supported and available bands.</param>
         public void Initialize(int psSize, int asSize, int aaSize, int tlSize, int bSize)
         {
             // Every entry starts as string.Empty instead of null, so the arrays are complete
@@ -171,10 +171,10 @@ namespace AMFM_Tuner
             {
                 _textLines[i] = string.Empty;
             }
-            _Band = new string[bSize];
-            for (int i = 0; i < _Band.Length; i++)
+            _band = new string[bSize];
+            for (int i = 0; i < _band.Length; i++)
             {
-                _Band[i] = string.Empty;
+                _band[i] = string.Empty;
             }
             // This also sets the initial Busy object. Without Initialize, Busy stays null.
             Busy = new MediaPlayerBusy();
@@ -193,9 +193,9 @@ namespace AMFM_Tuner
             try
             {
                 _dictionarySync.Enter();
-                if (myDictionary.Count() > 0)
+                if (mediaPlayerDictionary.Count > 0)
                 {
-                    myDictionary.Clear();
+                    mediaPlayerDictionary.Clear();
                 }
             }
             finally
@@ -401,11 +401,11 @@ namespace AMFM_Tuner
         [CrpcMember("GetMenu")]
         public Dictionary<string, string> GetMenu(string uuid)
         {
-            // This local dictionary hides the myDictionary field and is built fresh on each call.
+            // This dictionary is built fresh on each call.
             // uuid is not used, and the result always holds just the instanceName key.
-            Dictionary<string, string> myDictionary = new Dictionary<string, string>();
-            myDictionary.Add("instanceName", AmFmListName);
-            return myDictionary;
+            Dictionary<string, string> menuDictionary = new Dictionary<string, string>();
+            menuDictionary.Add("instanceName", AmFmListName);
+            return menuDictionary;
         }
 
         #endregion
@@ -564,8 +564,8 @@ namespace AMFM_Tuner
                     // Dictionary.Add throws on a duplicate key, so any earlier value is removed
                     // first. Only the latest value set before the next StateChanged is sent. Every
                     // dictionary-backed setter below follows this same pattern.
-                    if (myDictionary.Keys.Contains("Version")) myDictionary.Remove("Version");
-                    myDictionary.Add("Version", value);
+                    if (mediaPlayerDictionary.Keys.Contains("Version")) mediaPlayerDictionary.Remove("Version");
+                    mediaPlayerDictionary.Add("Version", value);
                 }
                 finally
                 {
@@ -584,8 +584,8 @@ namespace AMFM_Tuner
                 {
                     _dictionarySync.Enter();
                     _instance = value;
-                    if (myDictionary.Keys.Contains("Instance")) myDictionary.Remove("Instance");
-                    myDictionary.Add("Instance", value);
+                    if (mediaPlayerDictionary.Keys.Contains("Instance")) mediaPlayerDictionary.Remove("Instance");
+                    mediaPlayerDictionary.Add("Instance", value);
                 }
                 finally
                 {
@@ -604,8 +604,8 @@ namespace AMFM_Tuner
                 {
                     _dictionarySync.Enter();
                     _language = value;
-                    if (myDictionary.Keys.Contains("Language")) myDictionary.Remove("Language");
-                    myDictionary.Add("Language", value);
+                    if (mediaPlayerDictionary.Keys.Contains("Language")) mediaPlayerDictionary.Remove("Language");
+                    mediaPlayerDictionary.Add("Language", value);
                 }
                 finally
                 {
@@ -624,8 +624,8 @@ namespace AMFM_Tuner
                 {
                     _dictionarySync.Enter();
                     _actionsSupported = value;
-                    if (myDictionary.Keys.Contains("ActionsSupported")) myDictionary.Remove("ActionsSupported");
-                    myDictionary.Add("ActionsSupported", value);
+                    if (mediaPlayerDictionary.Keys.Contains("ActionsSupported")) mediaPlayerDictionary.Remove("ActionsSupported");
+                    mediaPlayerDictionary.Add("ActionsSupported", value);
                 }
                 finally
                 {
@@ -644,8 +644,8 @@ namespace AMFM_Tuner
                 {
                     _dictionarySync.Enter();
                     _actionsAvailable = value;
-                    if (myDictionary.Keys.Contains("ActionsAvailable")) myDictionary.Remove("ActionsAvailable");
-                    myDictionary.Add("ActionsAvailable", value);
+                    if (mediaPlayerDictionary.Keys.Contains("ActionsAvailable")) mediaPlayerDictionary.Remove("ActionsAvailable");
+                    mediaPlayerDictionary.Add("ActionsAvailable", value);
                 }
                 finally
                 {
@@ -664,8 +664,8 @@ namespace AMFM_Tuner
                 {
                     _dictionarySync.Enter();
                     _propertiesSupported = value;
-                    if (myDictionary.Keys.Contains("PropertiesSupported")) myDictionary.Remove("PropertiesSupported");
-                    myDictionary.Add("PropertiesSupported", value);
+                    if (mediaPlayerDictionary.Keys.Contains("PropertiesSupported")) mediaPlayerDictionary.Remove("PropertiesSupported");
+                    mediaPlayerDictionary.Add("PropertiesSupported", value);
                 }
                 finally
                 {
@@ -684,8 +684,8 @@ namespace AMFM_Tuner
                 {
                     _dictionarySync.Enter();
                     _providerName = value;
-                    if (myDictionary.Keys.Contains("ProviderName")) myDictionary.Remove("ProviderName");
-                    myDictionary.Add("ProviderName", value);
+                    if (mediaPlayerDictionary.Keys.Contains("ProviderName")) mediaPlayerDictionary.Remove("ProviderName");
+                    mediaPlayerDictionary.Add("ProviderName", value);
                 }
                 finally
                 {
@@ -704,8 +704,8 @@ namespace AMFM_Tuner
                 {
                     _dictionarySync.Enter();
                     _playerIcon = value;
-                    if (myDictionary.Keys.Contains("PlayerIcon")) myDictionary.Remove("PlayerIcon");
-                    myDictionary.Add("PlayerIcon", value);
+                    if (mediaPlayerDictionary.Keys.Contains("PlayerIcon")) mediaPlayerDictionary.Remove("PlayerIcon");
+                    mediaPlayerDictionary.Add("PlayerIcon", value);
                 }
                 finally
                 {
@@ -724,8 +724,8 @@ namespace AMFM_Tuner
                 {
                     _dictionarySync.Enter();
                     _playerName = value;
-                    if (myDictionary.Keys.Contains("PlayerName")) myDictionary.Remove("PlayerName");
-                    myDictionary.Add("PlayerName", value);
+                    if (mediaPlayerDictionary.Keys.Contains("PlayerName")) mediaPlayerDictionary.Remove("PlayerName");
+                    mediaPlayerDictionary.Add("PlayerName", value);
                 }
                 finally
                 {
@@ -744,8 +744,8 @@ namespace AMFM_Tuner
                 {
                     _dictionarySync.Enter();
                     _streamState = value;
-                    if (myDictionary.Keys.Contains("StreamState")) myDictionary.Remove("StreamState");
-                    myDictionary.Add("StreamState", value);
+                    if (mediaPlayerDictionary.Keys.Contains("StreamState")) mediaPlayerDictionary.Remove("StreamState");
+                    mediaPlayerDictionary.Add("StreamState", value);
                 }
                 finally
                 {
@@ -764,8 +764,8 @@ namespace AMFM_Tuner
                 {
                     _dictionarySync.Enter();
                     _mediaType = value;
-                    if (myDictionary.Keys.Contains("MediaType")) myDictionary.Remove("MediaType");
-                    myDictionary.Add("MediaType", value);
+                    if (mediaPlayerDictionary.Keys.Contains("MediaType")) mediaPlayerDictionary.Remove("MediaType");
+                    mediaPlayerDictionary.Add("MediaType", value);
                 }
                 finally
                 {
@@ -811,8 +811,8 @@ namespace AMFM_Tuner
                 // The whole array is stored under one key, not just the changed entry. It is the
                 // same array reference, so later SetMetaData calls change what is already queued
                 // too.
-                if (myDictionary.Keys.Contains("TextLines")) myDictionary.Remove("TextLines");
-                myDictionary.Add("TextLines", _textLines);
+                if (mediaPlayerDictionary.Keys.Contains("TextLines")) mediaPlayerDictionary.Remove("TextLines");
+                mediaPlayerDictionary.Add("TextLines", _textLines);
             }
             finally
             {
@@ -826,7 +826,7 @@ namespace AMFM_Tuner
         [CrpcMember("Band")]
         public string[] Band
         {
-            get { return _Band; }
+            get { return _band; }
         }
 
         public void SetProviders(int i, string s)
@@ -836,9 +836,9 @@ namespace AMFM_Tuner
                 _dictionarySync.Enter();
                 // The same index rule applies as in SetMetaData. The whole band array goes out
                 // under the "Band" key each time one entry changes.
-                _Band[i] = s;
-                if (myDictionary.Keys.Contains("Band")) myDictionary.Remove("Band");
-                myDictionary.Add("Band", _Band);
+                _band[i] = s;
+                if (mediaPlayerDictionary.Keys.Contains("Band")) mediaPlayerDictionary.Remove("Band");
+                mediaPlayerDictionary.Add("Band", _band);
             }
             finally
             {
@@ -855,11 +855,11 @@ namespace AMFM_Tuner
         {
             get
             {
-                return _Busy;
+                return _busy;
             }
             set
             {
-                _Busy = value;
+                _busy = value;
             }
         }
         #endregion //Properties
@@ -881,8 +881,8 @@ namespace AMFM_Tuner
                 try
                 {
                     _dictionarySync.Enter();
-                    args = new MediaPlayerStateChangedEventArgs(myDictionary);
-                    myDictionary.Clear(); // must clear it after it has been copied
+                    args = new MediaPlayerStateChangedEventArgs(mediaPlayerDictionary);
+                    mediaPlayerDictionary.Clear(); // must clear it after it has been copied
                 }
                 finally
                 {
@@ -901,10 +901,10 @@ namespace AMFM_Tuner
         /// </summary>
         /// <param name="text">The basic text to display</param>
         /// <param name="timeOutSec">Time after which message closes automatically</param>
-        /// <param name="userInputRequired">Is user input required to comlete the action</param>
+        /// <param name="userInputRequired">Is user input required to complete the action</param>
         /// <param name="initialUserInput">Input to start the message with</param>
-        /// <param name="show">Should the message be shown of hidden</param>
-        /// <param name="textForItems">Text that compliments the buttons on the screen</param>
+        /// <param name="show">Should the message be shown or hidden</param>
+        /// <param name="textForItems">Text that complements the buttons on the screen</param>
         /// <param name="localExit">Indicates whether the exit button or back buttons should only be active within the status message</param>
         [CrpcMember("StatusMsgChanged")]
         public event CrpcEventHandler<MediaPlayerStatusMsgEventArgs> StatusMsgChanged;
@@ -941,8 +941,8 @@ namespace AMFM_Tuner
         public void _TriggerStatusMsgEvent(string text, int timeOutSec, string userInputRequired, string initialUserInput, int ishow, int ilocalExit)
         {
             // Any non-zero value counts as true, so 1, 2 and -1 all show the message.
-            var show = ishow == 0 ? false : true;
-            var localExit = ilocalExit == 0 ? false : true;
+            var show = ishow != 0;
+            var localExit = ilocalExit != 0;
             if (StatusMsgChanged != null)
             {
                 // The shared button text array is passed by reference, so later SetStatusMsgItems
@@ -980,7 +980,7 @@ namespace AMFM_Tuner
         {
             // Any non-zero value means busy on. Unlike TriggerBusyEvent, this variant includes the
             // exception text in the log.
-            var on = ion == 0 ? false : true;
+            var on = ion != 0;
             if (BusyChanged != null)
             {
                 var args = new MediaPlayerBusyEventArgs(on, timeoutSec);
