@@ -87,7 +87,7 @@ namespace CrestronModule_SIRIUS_XM_CORE_3_INTERFACE_V2_0
         ushort SCROLLINDEX = 0;
         /// <summary>
         /// The total number of items the tuner reported for the current list. UPDATELIST checks
-        /// every page against it, and GETADDTIONALITEMS stops paging once it is reached.
+        /// every page against it, and GETADDITIONALITEMS stops paging once it is reached.
         /// </summary>
         ushort SCROLLMAX = 0;
         ushort LASTCATEGORYSELECTED = 0;
@@ -628,7 +628,7 @@ namespace CrestronModule_SIRIUS_XM_CORE_3_INTERFACE_V2_0
     /// <summary>
     /// Handles a count reply for channel lists. In mode 25 the whole category is requested at once,
     /// with LASTCATEGORYSELECTED appended. The other modes read the count between the next two '|'
-    /// and request at most 80 items per page. GETADDTIONALITEMS fetches the rest.
+    /// and request at most 80 items per page. GETADDITIONALITEMS fetches the rest.
     /// </summary>
     private void PARSENUMBEROFCHANNELS (  SplusExecutionContext __context__, CrestronString RX , ushort MARKER1 ) 
         { 
@@ -855,7 +855,7 @@ namespace CrestronModule_SIRIUS_XM_CORE_3_INTERFACE_V2_0
     /// SCROLLMAX 200: after page 1 to 80, the next page is 81 to 160. After that comes 161 with
     /// LASTREQUESTSIZE 40.
     /// </summary>
-    public void GETADDTIONALITEMS ( ) 
+    public void GETADDITIONALITEMS ( ) 
         { 
         CrestronString TMPSTR;
         TMPSTR  = new CrestronString( Crestron.Logos.SplusObjects.CrestronStringEncoding.eEncodingANSI, 255, this );
@@ -1792,7 +1792,7 @@ private void REGDELEGATES (  SplusExecutionContext __context__ )
     __context__.SourceCodeLine = 890;
     MYSIRIUSMENU . BackSelectedSplus  =  ( Satellite_Radio_v2.DelegateFnNoParams ) BACKSELECTED ; 
     __context__.SourceCodeLine = 891;
-    MYSIRIUSMENU . LoadMoreMenuItemsSplus  =  ( Satellite_Radio_v2.DelegateFnNoParams ) GETADDTIONALITEMS ; 
+    MYSIRIUSMENU . LoadMoreMenuItemsSplus  =  ( Satellite_Radio_v2.DelegateFnNoParams ) GETADDITIONALITEMS ; 
     __context__.SourceCodeLine = 892;
     INITSIRIUS . MessageOut  =  ( Satellite_Radio_v2.DelegateFnString ) SENDSTREAM ; 
     __context__.SourceCodeLine = 894;
