@@ -2,7 +2,6 @@ using System;
 using Crestron.Logos.SplusLibrary;
 using Crestron.Logos.SplusObjects;
 using Crestron.SimplSharp;
-using conv = Crestron.Logos.SplusLibrary.Functions;
 
 namespace CrestronModule_AMFM_GUIDE_ENGINE_V1_0_0
 {
@@ -50,14 +49,14 @@ namespace CrestronModule_AMFM_GUIDE_ENGINE_V1_0_0
                 // This flag lets only one handler run at a time. If new data arrives while a pass
                 // is running, the later event returns at once. The running loop still handles that
                 // data, because it keeps going while any carriage return is left in the buffer.
-                if ( Functions.TestForTrue  ( ( conv.BoolToInt( SEMAPHORE2 == 0 ) ) ) ) 
+                if ( Functions.TestForTrue  ( ( Functions.BoolToInt( SEMAPHORE2 == 0 ) ) ) ) 
                     { 
                     __context__.SourceCodeLine = 103;
                     SEMAPHORE2 = (ushort) ( 1 ) ; 
                     __context__.SourceCodeLine = 104;
                     // Each pass takes one whole request ending in a carriage return. A partial
                     // request stays in the buffer until the rest of it arrives.
-                    while ( Functions.TestForTrue  ( ( conv.BoolToInt( Functions.Find( "\r", GUIDEREQUEST__DOLLAR__  ) > 0 ) ) ) ) 
+                    while ( Functions.TestForTrue  ( ( Functions.BoolToInt( Functions.Find( "\r", GUIDEREQUEST__DOLLAR__  ) > 0 ) ) ) ) 
                         { 
                         __context__.SourceCodeLine = 106;
                         // Remove hands back the text up to and including the carriage return. Buff
@@ -85,7 +84,7 @@ namespace CrestronModule_AMFM_GUIDE_ENGINE_V1_0_0
                         // Command 11 pages the AM preset list. Field a is how many rows the guide
                         // wants and field b is the first preset to send. In the example that is 5
                         // rows starting at preset 3.
-                        if ( Functions.TestForTrue  ( ( conv.BoolToInt( PRESETTOSAVE == 11 ) ) ) ) 
+                        if ( Functions.TestForTrue  ( ( Functions.BoolToInt( PRESETTOSAVE == 11 ) ) ) ) 
                             { 
                             __context__.SourceCodeLine = 114;
                             // ENDINDEX is only needed here and in command 12. The other commands
@@ -100,10 +99,10 @@ namespace CrestronModule_AMFM_GUIDE_ENGINE_V1_0_0
                             __context__.SourceCodeLine = 118;
                             // With this input high the AM band holds 10 presets, otherwise 20.
                             // Command 21 reports the same two sizes.
-                            if ( Functions.TestForTrue  ( ( conv.BoolToInt( AFCAMFMACTIVE  .Value == 1 ) ) ) ) 
+                            if ( Functions.TestForTrue  ( ( Functions.BoolToInt( AFCAMFMACTIVE  .Value == 1 ) ) ) ) 
                                 {
                                 __context__.SourceCodeLine = 120;
-                                if ( Functions.TestForTrue  ( ( conv.BoolToInt( NEWPRESETNUMBERS > 0 && NEWPRESETNUMBERS <= 10 ) ) ) ) 
+                                if ( Functions.TestForTrue  ( ( Functions.BoolToInt( NEWPRESETNUMBERS > 0 && NEWPRESETNUMBERS <= 10 ) ) ) ) 
                                     { 
                                     __context__.SourceCodeLine = 122;
                                     // Row numbers sent to the guide run from 1, taken from
@@ -117,7 +116,7 @@ namespace CrestronModule_AMFM_GUIDE_ENGINE_V1_0_0
                                         // A zero value means the preset is empty. It is sent with
                                         // a value of 0 and a "Preset N" label instead of a
                                         // frequency.
-                                        if ( Functions.TestForTrue  ( ( conv.BoolToInt( AMPRESETIN[ CHANNEL ]  .UshortValue == 0 ) ) ) ) 
+                                        if ( Functions.TestForTrue  ( ( Functions.BoolToInt( AMPRESETIN[ CHANNEL ]  .UshortValue == 0 ) ) ) ) 
                                             {
                                             __context__.SourceCodeLine = 126;
                                             MakeString ( GUIDERESPONSE__DOLLAR__ , "{0:d}|{1:d}|{2:d}|{3:d}||Preset {4:d}|||\r", (ushort)CH, (short)PRESETTOSAVE, (short)NUMTOSEND, (short)0, (short)CHANNEL) ; 
@@ -133,7 +132,7 @@ namespace CrestronModule_AMFM_GUIDE_ENGINE_V1_0_0
                                         // The loop stops when the requested count is reached or
                                         // when it runs past the last preset of the band, whichever
                                         // comes first.
-                                        if ( Functions.TestForTrue  ( ( conv.BoolToInt( NUMTOSEND >= NUMREQUESTED ) ) ) ) 
+                                        if ( Functions.TestForTrue  ( ( Functions.BoolToInt( NUMTOSEND >= NUMREQUESTED ) ) ) ) 
                                             {
                                             __context__.SourceCodeLine = 131;
                                             break ; 
@@ -150,7 +149,7 @@ namespace CrestronModule_AMFM_GUIDE_ENGINE_V1_0_0
                                 // example, starting at 8 in the 10-preset mode with 5 requested
                                 // gives real rows 1 to 3 (presets 8 to 10) and padded rows 4 and
                                 // 5.
-                                if ( Functions.TestForTrue  ( ( conv.BoolToInt( NUMTOSEND < NUMREQUESTED ) ) ) ) 
+                                if ( Functions.TestForTrue  ( ( Functions.BoolToInt( NUMTOSEND < NUMREQUESTED ) ) ) ) 
                                     { 
                                     __context__.SourceCodeLine = 136;
                                     for ( CHANNEL  = (ushort) ( ( NUMTOSEND + 1 ) ) ; (CHANNEL  >= ( NUMTOSEND + 1 )) && (CHANNEL  <= NUMREQUESTED) ; CHANNEL  += (ushort)( 1 ) ) 
@@ -169,10 +168,10 @@ namespace CrestronModule_AMFM_GUIDE_ENGINE_V1_0_0
                                 __context__.SourceCodeLine = 142;
                                 // AM paging when the band holds 20 presets. Apart from the upper
                                 // bound of 20, it is the same as the branch above.
-                                if ( Functions.TestForTrue  ( ( conv.BoolToInt( AFCAMFMACTIVE  .Value == 0 ) ) ) ) 
+                                if ( Functions.TestForTrue  ( ( Functions.BoolToInt( AFCAMFMACTIVE  .Value == 0 ) ) ) ) 
                                     {
                                     __context__.SourceCodeLine = 144;
-                                    if ( Functions.TestForTrue  ( ( conv.BoolToInt( NEWPRESETNUMBERS > 0 && NEWPRESETNUMBERS <= 20 ) ) ) ) 
+                                    if ( Functions.TestForTrue  ( ( Functions.BoolToInt( NEWPRESETNUMBERS > 0 && NEWPRESETNUMBERS <= 20 ) ) ) ) 
                                         { 
                                         __context__.SourceCodeLine = 146;
                                         for ( CHANNEL  = (ushort) ( NEWPRESETNUMBERS ) ; (CHANNEL  >= NEWPRESETNUMBERS) && (CHANNEL  <= 20) ; CHANNEL  += (ushort)( 1 ) ) 
@@ -180,7 +179,7 @@ namespace CrestronModule_AMFM_GUIDE_ENGINE_V1_0_0
                                             __context__.SourceCodeLine = 148;
                                             NUMTOSEND = (ushort) ( (NUMTOSEND + 1) ) ; 
                                             __context__.SourceCodeLine = 149;
-                                            if ( Functions.TestForTrue  ( ( conv.BoolToInt( AMPRESETIN[ CHANNEL ]  .UshortValue == 0 ) ) ) ) 
+                                            if ( Functions.TestForTrue  ( ( Functions.BoolToInt( AMPRESETIN[ CHANNEL ]  .UshortValue == 0 ) ) ) ) 
                                                 {
                                                 __context__.SourceCodeLine = 150;
                                                 MakeString ( GUIDERESPONSE__DOLLAR__ , "{0:d}|{1:d}|{2:d}|{3:d}||Preset {4:d}|||\r", (ushort)CH, (short)PRESETTOSAVE, (short)NUMTOSEND, (short)0, (short)CHANNEL) ; 
@@ -193,7 +192,7 @@ namespace CrestronModule_AMFM_GUIDE_ENGINE_V1_0_0
                                                 }
                                             
                                             __context__.SourceCodeLine = 154;
-                                            if ( Functions.TestForTrue  ( ( conv.BoolToInt( NUMTOSEND >= NUMREQUESTED ) ) ) ) 
+                                            if ( Functions.TestForTrue  ( ( Functions.BoolToInt( NUMTOSEND >= NUMREQUESTED ) ) ) ) 
                                                 {
                                                 __context__.SourceCodeLine = 155;
                                                 break ; 
@@ -205,7 +204,7 @@ namespace CrestronModule_AMFM_GUIDE_ENGINE_V1_0_0
                                         } 
                                     
                                     __context__.SourceCodeLine = 158;
-                                    if ( Functions.TestForTrue  ( ( conv.BoolToInt( NUMTOSEND < NUMREQUESTED ) ) ) ) 
+                                    if ( Functions.TestForTrue  ( ( Functions.BoolToInt( NUMTOSEND < NUMREQUESTED ) ) ) ) 
                                         { 
                                         __context__.SourceCodeLine = 160;
                                         for ( CHANNEL  = (ushort) ( ( NUMTOSEND + 1 ) ) ; (CHANNEL  >= ( NUMTOSEND + 1 )) && (CHANNEL  <= NUMREQUESTED) ; CHANNEL  += (ushort)( 1 ) ) 
@@ -228,7 +227,7 @@ namespace CrestronModule_AMFM_GUIDE_ENGINE_V1_0_0
                             __context__.SourceCodeLine = 167;
                             // Command 12 pages the FM list from FMPRESETIN. FM always holds 20
                             // presets, whatever the mode input says.
-                            if ( Functions.TestForTrue  ( ( conv.BoolToInt( PRESETTOSAVE == 12 ) ) ) ) 
+                            if ( Functions.TestForTrue  ( ( Functions.BoolToInt( PRESETTOSAVE == 12 ) ) ) ) 
                                 { 
                                 __context__.SourceCodeLine = 169;
                                 ENDINDEX = (ushort) ( Functions.Find( "\r", Buff , ( LENGTH + 1 ) ) ) ; 
@@ -239,7 +238,7 @@ namespace CrestronModule_AMFM_GUIDE_ENGINE_V1_0_0
                                 __context__.SourceCodeLine = 172;
                                 NUMTOSEND = (ushort) ( 0 ) ; 
                                 __context__.SourceCodeLine = 173;
-                                if ( Functions.TestForTrue  ( ( conv.BoolToInt( NEWPRESETNUMBERS > 0 && NEWPRESETNUMBERS <= 20 ) ) ) ) 
+                                if ( Functions.TestForTrue  ( ( Functions.BoolToInt( NEWPRESETNUMBERS > 0 && NEWPRESETNUMBERS <= 20 ) ) ) ) 
                                     { 
                                     __context__.SourceCodeLine = 175;
                                     for ( CHANNEL  = (ushort) ( NEWPRESETNUMBERS ) ; (CHANNEL  >= NEWPRESETNUMBERS) && (CHANNEL  <= 20) ; CHANNEL  += (ushort)( 1 ) ) 
@@ -247,7 +246,7 @@ namespace CrestronModule_AMFM_GUIDE_ENGINE_V1_0_0
                                         __context__.SourceCodeLine = 177;
                                         NUMTOSEND = (ushort) ( (NUMTOSEND + 1) ) ; 
                                         __context__.SourceCodeLine = 178;
-                                        if ( Functions.TestForTrue  ( ( conv.BoolToInt( FMPRESETIN[ CHANNEL ]  .UshortValue == 0 ) ) ) ) 
+                                        if ( Functions.TestForTrue  ( ( Functions.BoolToInt( FMPRESETIN[ CHANNEL ]  .UshortValue == 0 ) ) ) ) 
                                             {
                                             __context__.SourceCodeLine = 179;
                                             MakeString ( GUIDERESPONSE__DOLLAR__ , "{0:d}|{1:d}|{2:d}|{3:d}||Preset {4:d}|||\r", (ushort)CH, (short)PRESETTOSAVE, (short)NUMTOSEND, (short)0, (short)CHANNEL) ; 
@@ -260,7 +259,7 @@ namespace CrestronModule_AMFM_GUIDE_ENGINE_V1_0_0
                                             }
                                         
                                         __context__.SourceCodeLine = 183;
-                                        if ( Functions.TestForTrue  ( ( conv.BoolToInt( NUMTOSEND >= NUMREQUESTED ) ) ) ) 
+                                        if ( Functions.TestForTrue  ( ( Functions.BoolToInt( NUMTOSEND >= NUMREQUESTED ) ) ) ) 
                                             {
                                             __context__.SourceCodeLine = 184;
                                             break ; 
@@ -272,7 +271,7 @@ namespace CrestronModule_AMFM_GUIDE_ENGINE_V1_0_0
                                     } 
                                 
                                 __context__.SourceCodeLine = 187;
-                                if ( Functions.TestForTrue  ( ( conv.BoolToInt( NUMTOSEND < NUMREQUESTED ) ) ) ) 
+                                if ( Functions.TestForTrue  ( ( Functions.BoolToInt( NUMTOSEND < NUMREQUESTED ) ) ) ) 
                                     { 
                                     __context__.SourceCodeLine = 189;
                                     for ( CHANNEL  = (ushort) ( ( NUMTOSEND + 1 ) ) ; (CHANNEL  >= ( NUMTOSEND + 1 )) && (CHANNEL  <= NUMREQUESTED) ; CHANNEL  += (ushort)( 1 ) ) 
@@ -291,10 +290,10 @@ namespace CrestronModule_AMFM_GUIDE_ENGINE_V1_0_0
                                 __context__.SourceCodeLine = 195;
                                 // Command 21 answers with the AM preset count: 10 or 20, depending
                                 // on the mode input.
-                                if ( Functions.TestForTrue  ( ( conv.BoolToInt( PRESETTOSAVE == 21 ) ) ) ) 
+                                if ( Functions.TestForTrue  ( ( Functions.BoolToInt( PRESETTOSAVE == 21 ) ) ) ) 
                                     { 
                                     __context__.SourceCodeLine = 197;
-                                    if ( Functions.TestForTrue  ( ( conv.BoolToInt( AFCAMFMACTIVE  .Value == 1 ) ) ) ) 
+                                    if ( Functions.TestForTrue  ( ( Functions.BoolToInt( AFCAMFMACTIVE  .Value == 1 ) ) ) ) 
                                         {
                                         __context__.SourceCodeLine = 199;
                                         MakeString ( GUIDERESPONSE__DOLLAR__ , "{0:d}|{1:d}|{2:d}||\r", (ushort)CH, (short)PRESETTOSAVE, (short)10) ; 
@@ -303,7 +302,7 @@ namespace CrestronModule_AMFM_GUIDE_ENGINE_V1_0_0
                                     else 
                                         {
                                         __context__.SourceCodeLine = 201;
-                                        if ( Functions.TestForTrue  ( ( conv.BoolToInt( AFCAMFMACTIVE  .Value == 0 ) ) ) ) 
+                                        if ( Functions.TestForTrue  ( ( Functions.BoolToInt( AFCAMFMACTIVE  .Value == 0 ) ) ) ) 
                                             {
                                             __context__.SourceCodeLine = 203;
                                             MakeString ( GUIDERESPONSE__DOLLAR__ , "{0:d}|{1:d}|{2:d}||\r", (ushort)CH, (short)PRESETTOSAVE, (short)20) ; 
@@ -318,7 +317,7 @@ namespace CrestronModule_AMFM_GUIDE_ENGINE_V1_0_0
                                     __context__.SourceCodeLine = 206;
                                     // Command 22 answers with the FM preset count, which is always
                                     // 20.
-                                    if ( Functions.TestForTrue  ( ( conv.BoolToInt( PRESETTOSAVE == 22 ) ) ) ) 
+                                    if ( Functions.TestForTrue  ( ( Functions.BoolToInt( PRESETTOSAVE == 22 ) ) ) ) 
                                         { 
                                         __context__.SourceCodeLine = 208;
                                         MakeString ( GUIDERESPONSE__DOLLAR__ , "{0:d}|{1:d}|{2:d}||\r", (ushort)CH, (short)PRESETTOSAVE, (short)20) ; 
@@ -329,7 +328,7 @@ namespace CrestronModule_AMFM_GUIDE_ENGINE_V1_0_0
                                         __context__.SourceCodeLine = 210;
                                         // Commands 31 and 32 tune AM or FM to the number given in
                                         // field a. No reply is sent to the guide.
-                                        if ( Functions.TestForTrue  ( ( conv.BoolToInt( PRESETTOSAVE == 31 ) ) ) ) 
+                                        if ( Functions.TestForTrue  ( ( Functions.BoolToInt( PRESETTOSAVE == 31 ) ) ) ) 
                                             { 
                                             __context__.SourceCodeLine = 212;
                                             NEWAMCHANNEL  .Value = (ushort) ( Functions.Atoi( Functions.Mid( Buff , (NEWPRESETSTARTINDEX + 1), (LENGTH - NEWPRESETSTARTINDEX - 1) ) ) ) ; 
@@ -338,7 +337,7 @@ namespace CrestronModule_AMFM_GUIDE_ENGINE_V1_0_0
                                         else 
                                             {
                                             __context__.SourceCodeLine = 214;
-                                            if ( Functions.TestForTrue  ( ( conv.BoolToInt( PRESETTOSAVE == 32 ) ) ) ) 
+                                            if ( Functions.TestForTrue  ( ( Functions.BoolToInt( PRESETTOSAVE == 32 ) ) ) ) 
                                                 { 
                                                 __context__.SourceCodeLine = 216;
                                                 NEWFMCHANNEL  .Value = (ushort) ( Functions.Atoi( Functions.Mid( Buff , (NEWPRESETSTARTINDEX + 1), (LENGTH - NEWPRESETSTARTINDEX - 1) ) ) ) ; 
@@ -351,7 +350,7 @@ namespace CrestronModule_AMFM_GUIDE_ENGINE_V1_0_0
                                                 // preset given in field a. The request id is kept so
                                                 // the confirmation can be sent once the tuner's
                                                 // feedback arrives.
-                                                if ( Functions.TestForTrue  ( ( conv.BoolToInt( PRESETTOSAVE == 33 ) ) ) ) 
+                                                if ( Functions.TestForTrue  ( ( Functions.BoolToInt( PRESETTOSAVE == 33 ) ) ) ) 
                                                     { 
                                                     __context__.SourceCodeLine = 232;
                                                     AMPRESETSAVETYPE = (ushort) ( 1 ) ; 
@@ -363,12 +362,12 @@ namespace CrestronModule_AMFM_GUIDE_ENGINE_V1_0_0
                                                     // AMPRESETSAVEFB. In the 20-preset mode it is
                                                     // signalled by writing 1 to the analog output and
                                                     // confirmed when AMPRESETMODEFB reports 1.
-                                                    if ( Functions.TestForTrue  ( ( conv.BoolToInt( AFCAMFMACTIVE  .Value == 1 ) ) ) ) 
+                                                    if ( Functions.TestForTrue  ( ( Functions.BoolToInt( AFCAMFMACTIVE  .Value == 1 ) ) ) ) 
                                                         {
                                                         __context__.SourceCodeLine = 236;
                                                         // A preset outside the band's range starts no save,
                                                         // so the guide gets no reply.
-                                                        if ( Functions.TestForTrue  ( ( conv.BoolToInt( Functions.TestForTrue ( Functions.BoolToInt ( (NEWCHANNEL > 0) ) ) && Functions.TestForTrue ( Functions.BoolToInt ( (NEWCHANNEL <= 10) ) ) ) ) ) ) 
+                                                        if ( Functions.TestForTrue  ( ( Functions.BoolToInt( Functions.TestForTrue ( Functions.BoolToInt ( (NEWCHANNEL > 0) ) ) && Functions.TestForTrue ( Functions.BoolToInt ( (NEWCHANNEL <= 10) ) ) ) ) ) ) 
                                                             { 
                                                             __context__.SourceCodeLine = 238;
                                                             // Only one AM save can be pending at a time. A
@@ -386,10 +385,10 @@ namespace CrestronModule_AMFM_GUIDE_ENGINE_V1_0_0
                                                     else 
                                                         {
                                                         __context__.SourceCodeLine = 243;
-                                                        if ( Functions.TestForTrue  ( ( conv.BoolToInt( AFCAMFMACTIVE  .Value == 0 ) ) ) ) 
+                                                        if ( Functions.TestForTrue  ( ( Functions.BoolToInt( AFCAMFMACTIVE  .Value == 0 ) ) ) ) 
                                                             {
                                                             __context__.SourceCodeLine = 245;
-                                                            if ( Functions.TestForTrue  ( ( conv.BoolToInt( Functions.TestForTrue ( Functions.BoolToInt ( (NEWCHANNEL > 0) ) ) && Functions.TestForTrue ( Functions.BoolToInt ( (NEWCHANNEL <= 20) ) ) ) ) ) ) 
+                                                            if ( Functions.TestForTrue  ( ( Functions.BoolToInt( Functions.TestForTrue ( Functions.BoolToInt ( (NEWCHANNEL > 0) ) ) && Functions.TestForTrue ( Functions.BoolToInt ( (NEWCHANNEL <= 20) ) ) ) ) ) ) 
                                                                 { 
                                                                 __context__.SourceCodeLine = 247;
                                                                 AMPRESETTOSAVE = (ushort) ( NEWCHANNEL ) ; 
@@ -410,14 +409,14 @@ namespace CrestronModule_AMFM_GUIDE_ENGINE_V1_0_0
                                                     __context__.SourceCodeLine = 253;
                                                     // Command 34 saves the current FM channel into a
                                                     // preset.
-                                                    if ( Functions.TestForTrue  ( ( conv.BoolToInt( PRESETTOSAVE == 34 ) ) ) ) 
+                                                    if ( Functions.TestForTrue  ( ( Functions.BoolToInt( PRESETTOSAVE == 34 ) ) ) ) 
                                                         { 
                                                         __context__.SourceCodeLine = 255;
                                                         FMPRESETSAVETYPE = (ushort) ( 1 ) ; 
                                                         __context__.SourceCodeLine = 256;
                                                         NEWCHANNEL = (ushort) ( Functions.Atoi( Functions.Mid( Buff , (NEWPRESETSTARTINDEX + 1), (LENGTH - NEWPRESETSTARTINDEX - 1) ) ) ) ; 
                                                         __context__.SourceCodeLine = 257;
-                                                        if ( Functions.TestForTrue  ( ( conv.BoolToInt( Functions.TestForTrue ( Functions.BoolToInt ( (NEWCHANNEL > 0) ) ) && Functions.TestForTrue ( Functions.BoolToInt ( (NEWCHANNEL <= 20) ) ) ) ) ) ) 
+                                                        if ( Functions.TestForTrue  ( ( Functions.BoolToInt( Functions.TestForTrue ( Functions.BoolToInt ( (NEWCHANNEL > 0) ) ) && Functions.TestForTrue ( Functions.BoolToInt ( (NEWCHANNEL <= 20) ) ) ) ) ) ) 
                                                             { 
                                                             __context__.SourceCodeLine = 259;
                                                             FMPRESETTOSAVE = (ushort) ( NEWCHANNEL ) ; 
@@ -427,7 +426,7 @@ namespace CrestronModule_AMFM_GUIDE_ENGINE_V1_0_0
                                                         __context__.SourceCodeLine = 262;
                                                         // As for AM, a preset outside the range starts no
                                                         // save.
-                                                        if ( Functions.TestForTrue  ( ( conv.BoolToInt( AFCAMFMACTIVE  .Value == 1 ) ) ) ) 
+                                                        if ( Functions.TestForTrue  ( ( Functions.BoolToInt( AFCAMFMACTIVE  .Value == 1 ) ) ) ) 
                                                             {
                                                             __context__.SourceCodeLine = 263;
                                                             FMPRESETSAVEOUT  .Value = (ushort) ( 1 ) ; 
@@ -436,7 +435,7 @@ namespace CrestronModule_AMFM_GUIDE_ENGINE_V1_0_0
                                                         else 
                                                             {
                                                             __context__.SourceCodeLine = 264;
-                                                            if ( Functions.TestForTrue  ( ( conv.BoolToInt( AFCAMFMACTIVE  .Value == 0 ) ) ) ) 
+                                                            if ( Functions.TestForTrue  ( ( Functions.BoolToInt( AFCAMFMACTIVE  .Value == 0 ) ) ) ) 
                                                                 {
                                                                 __context__.SourceCodeLine = 265;
                                                                 FMPRESETMODEOUT  .Value = (ushort) ( 1 ) ; 
@@ -454,17 +453,17 @@ namespace CrestronModule_AMFM_GUIDE_ENGINE_V1_0_0
                                                         // only in the 20-preset mode, and the value 2 is
                                                         // written to the mode output. The feedback must then
                                                         // report 2 as well.
-                                                        if ( Functions.TestForTrue  ( ( conv.BoolToInt( PRESETTOSAVE == 35 ) ) ) ) 
+                                                        if ( Functions.TestForTrue  ( ( Functions.BoolToInt( PRESETTOSAVE == 35 ) ) ) ) 
                                                             { 
                                                             __context__.SourceCodeLine = 269;
                                                             AMPRESETSAVETYPE = (ushort) ( 2 ) ; 
                                                             __context__.SourceCodeLine = 270;
                                                             NEWCHANNEL = (ushort) ( Functions.Atoi( Functions.Mid( Buff , (NEWPRESETSTARTINDEX + 1), (LENGTH - NEWPRESETSTARTINDEX - 1) ) ) ) ; 
                                                             __context__.SourceCodeLine = 271;
-                                                            if ( Functions.TestForTrue  ( ( conv.BoolToInt( AFCAMFMACTIVE  .Value == 0 ) ) ) ) 
+                                                            if ( Functions.TestForTrue  ( ( Functions.BoolToInt( AFCAMFMACTIVE  .Value == 0 ) ) ) ) 
                                                                 {
                                                                 __context__.SourceCodeLine = 273;
-                                                                if ( Functions.TestForTrue  ( ( conv.BoolToInt( Functions.TestForTrue ( Functions.BoolToInt ( (NEWCHANNEL > 0) ) ) && Functions.TestForTrue ( Functions.BoolToInt ( (NEWCHANNEL <= 20) ) ) ) ) ) ) 
+                                                                if ( Functions.TestForTrue  ( ( Functions.BoolToInt( Functions.TestForTrue ( Functions.BoolToInt ( (NEWCHANNEL > 0) ) ) && Functions.TestForTrue ( Functions.BoolToInt ( (NEWCHANNEL <= 20) ) ) ) ) ) ) 
                                                                     { 
                                                                     __context__.SourceCodeLine = 275;
                                                                     AMPRESETTOSAVE = (ushort) ( NEWCHANNEL ) ; 
@@ -483,17 +482,17 @@ namespace CrestronModule_AMFM_GUIDE_ENGINE_V1_0_0
                                                             __context__.SourceCodeLine = 281;
                                                             // Command 36 is the second FM save type, again only
                                                             // in the 20-preset mode and using the value 2.
-                                                            if ( Functions.TestForTrue  ( ( conv.BoolToInt( PRESETTOSAVE == 36 ) ) ) ) 
+                                                            if ( Functions.TestForTrue  ( ( Functions.BoolToInt( PRESETTOSAVE == 36 ) ) ) ) 
                                                                 { 
                                                                 __context__.SourceCodeLine = 283;
                                                                 FMPRESETSAVETYPE = (ushort) ( 2 ) ; 
                                                                 __context__.SourceCodeLine = 284;
                                                                 NEWCHANNEL = (ushort) ( Functions.Atoi( Functions.Mid( Buff , (NEWPRESETSTARTINDEX + 1), (LENGTH - NEWPRESETSTARTINDEX - 1) ) ) ) ; 
                                                                 __context__.SourceCodeLine = 285;
-                                                                if ( Functions.TestForTrue  ( ( conv.BoolToInt( AFCAMFMACTIVE  .Value == 0 ) ) ) ) 
+                                                                if ( Functions.TestForTrue  ( ( Functions.BoolToInt( AFCAMFMACTIVE  .Value == 0 ) ) ) ) 
                                                                     {
                                                                     __context__.SourceCodeLine = 287;
-                                                                    if ( Functions.TestForTrue  ( ( conv.BoolToInt( Functions.TestForTrue ( Functions.BoolToInt ( (NEWCHANNEL > 0) ) ) && Functions.TestForTrue ( Functions.BoolToInt ( (NEWCHANNEL <= 20) ) ) ) ) ) ) 
+                                                                    if ( Functions.TestForTrue  ( ( Functions.BoolToInt( Functions.TestForTrue ( Functions.BoolToInt ( (NEWCHANNEL > 0) ) ) && Functions.TestForTrue ( Functions.BoolToInt ( (NEWCHANNEL <= 20) ) ) ) ) ) ) 
                                                                         { 
                                                                         __context__.SourceCodeLine = 289;
                                                                         FMPRESETTOSAVE = (ushort) ( NEWCHANNEL ) ; 
@@ -512,7 +511,7 @@ namespace CrestronModule_AMFM_GUIDE_ENGINE_V1_0_0
                                                                 __context__.SourceCodeLine = 295;
                                                                 // Commands 23 and 24 tune AM or FM, the same way as
                                                                 // 31 and 32.
-                                                                if ( Functions.TestForTrue  ( ( conv.BoolToInt( PRESETTOSAVE == 23 ) ) ) ) 
+                                                                if ( Functions.TestForTrue  ( ( Functions.BoolToInt( PRESETTOSAVE == 23 ) ) ) ) 
                                                                     { 
                                                                     __context__.SourceCodeLine = 297;
                                                                     NEWCHANNEL = (ushort) ( Functions.Atoi( Functions.Mid( Buff , (NEWPRESETSTARTINDEX + 1), (LENGTH - NEWPRESETSTARTINDEX - 1) ) ) ) ; 
@@ -523,7 +522,7 @@ namespace CrestronModule_AMFM_GUIDE_ENGINE_V1_0_0
                                                                 else 
                                                                     {
                                                                     __context__.SourceCodeLine = 300;
-                                                                    if ( Functions.TestForTrue  ( ( conv.BoolToInt( PRESETTOSAVE == 24 ) ) ) ) 
+                                                                    if ( Functions.TestForTrue  ( ( Functions.BoolToInt( PRESETTOSAVE == 24 ) ) ) ) 
                                                                         { 
                                                                         __context__.SourceCodeLine = 302;
                                                                         NEWCHANNEL = (ushort) ( Functions.Atoi( Functions.Mid( Buff , (NEWPRESETSTARTINDEX + 1), (LENGTH - NEWPRESETSTARTINDEX - 1) ) ) ) ; 
@@ -584,16 +583,16 @@ namespace CrestronModule_AMFM_GUIDE_ENGINE_V1_0_0
                 SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
                 
                 __context__.SourceCodeLine = 312;
-                if ( Functions.TestForTrue  ( ( conv.BoolToInt( AMPRESETMODEOUT  .Value > 0 ) ) ) ) 
+                if ( Functions.TestForTrue  ( ( Functions.BoolToInt( AMPRESETMODEOUT  .Value > 0 ) ) ) ) 
                     {
                     __context__.SourceCodeLine = 314;
-                    if ( Functions.TestForTrue  ( ( conv.BoolToInt( AFCAMFMACTIVE  .Value == 0 ) ) ) ) 
+                    if ( Functions.TestForTrue  ( ( Functions.BoolToInt( AFCAMFMACTIVE  .Value == 0 ) ) ) ) 
                         {
                         __context__.SourceCodeLine = 316;
-                        if ( Functions.TestForTrue  ( ( conv.BoolToInt( Functions.TestForTrue ( Functions.BoolToInt ( (AMPRESETTOSAVE > 0) ) ) && Functions.TestForTrue ( Functions.BoolToInt ( (AMPRESETTOSAVE <= 20) ) ) ) ) ) ) 
+                        if ( Functions.TestForTrue  ( ( Functions.BoolToInt( Functions.TestForTrue ( Functions.BoolToInt ( (AMPRESETTOSAVE > 0) ) ) && Functions.TestForTrue ( Functions.BoolToInt ( (AMPRESETTOSAVE <= 20) ) ) ) ) ) ) 
                             {
                             __context__.SourceCodeLine = 318;
-                            if ( Functions.TestForTrue  ( ( conv.BoolToInt( Functions.TestForTrue ( Functions.BoolToInt ( Functions.TestForTrue ( Functions.BoolToInt (AMPRESETSAVETYPE == 1) ) && Functions.TestForTrue ( Functions.BoolToInt (AMPRESETMODEFB  .UshortValue == 1) ) ) ) || Functions.TestForTrue ( Functions.BoolToInt ( Functions.TestForTrue ( Functions.BoolToInt (AMPRESETSAVETYPE == 2) ) && Functions.TestForTrue ( Functions.BoolToInt (AMPRESETMODEFB  .UshortValue == 2) ) ) ) ) ) ) ) 
+                            if ( Functions.TestForTrue  ( ( Functions.BoolToInt( Functions.TestForTrue ( Functions.BoolToInt ( Functions.TestForTrue ( Functions.BoolToInt (AMPRESETSAVETYPE == 1) ) && Functions.TestForTrue ( Functions.BoolToInt (AMPRESETMODEFB  .UshortValue == 1) ) ) ) || Functions.TestForTrue ( Functions.BoolToInt ( Functions.TestForTrue ( Functions.BoolToInt (AMPRESETSAVETYPE == 2) ) && Functions.TestForTrue ( Functions.BoolToInt (AMPRESETMODEFB  .UshortValue == 2) ) ) ) ) ) ) ) 
                                 { 
                                 __context__.SourceCodeLine = 320;
                                 // Driving the preset's output high and then low at once gives a
@@ -645,16 +644,16 @@ namespace CrestronModule_AMFM_GUIDE_ENGINE_V1_0_0
                 SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
                 
                 __context__.SourceCodeLine = 335;
-                if ( Functions.TestForTrue  ( ( conv.BoolToInt( FMPRESETMODEOUT  .Value > 0 ) ) ) ) 
+                if ( Functions.TestForTrue  ( ( Functions.BoolToInt( FMPRESETMODEOUT  .Value > 0 ) ) ) ) 
                     {
                     __context__.SourceCodeLine = 337;
-                    if ( Functions.TestForTrue  ( ( conv.BoolToInt( AFCAMFMACTIVE  .Value == 0 ) ) ) ) 
+                    if ( Functions.TestForTrue  ( ( Functions.BoolToInt( AFCAMFMACTIVE  .Value == 0 ) ) ) ) 
                         {
                         __context__.SourceCodeLine = 339;
-                        if ( Functions.TestForTrue  ( ( conv.BoolToInt( Functions.TestForTrue ( Functions.BoolToInt ( (FMPRESETTOSAVE > 0) ) ) && Functions.TestForTrue ( Functions.BoolToInt ( (FMPRESETTOSAVE <= 20) ) ) ) ) ) ) 
+                        if ( Functions.TestForTrue  ( ( Functions.BoolToInt( Functions.TestForTrue ( Functions.BoolToInt ( (FMPRESETTOSAVE > 0) ) ) && Functions.TestForTrue ( Functions.BoolToInt ( (FMPRESETTOSAVE <= 20) ) ) ) ) ) ) 
                             {
                             __context__.SourceCodeLine = 341;
-                            if ( Functions.TestForTrue  ( ( conv.BoolToInt( Functions.TestForTrue ( Functions.BoolToInt ( Functions.TestForTrue ( Functions.BoolToInt (FMPRESETSAVETYPE == 1) ) && Functions.TestForTrue ( Functions.BoolToInt (FMPRESETMODEFB  .UshortValue == 1) ) ) ) || Functions.TestForTrue ( Functions.BoolToInt ( Functions.TestForTrue ( Functions.BoolToInt (FMPRESETSAVETYPE == 2) ) && Functions.TestForTrue ( Functions.BoolToInt (FMPRESETMODEFB  .UshortValue == 2) ) ) ) ) ) ) ) 
+                            if ( Functions.TestForTrue  ( ( Functions.BoolToInt( Functions.TestForTrue ( Functions.BoolToInt ( Functions.TestForTrue ( Functions.BoolToInt (FMPRESETSAVETYPE == 1) ) && Functions.TestForTrue ( Functions.BoolToInt (FMPRESETMODEFB  .UshortValue == 1) ) ) ) || Functions.TestForTrue ( Functions.BoolToInt ( Functions.TestForTrue ( Functions.BoolToInt (FMPRESETSAVETYPE == 2) ) && Functions.TestForTrue ( Functions.BoolToInt (FMPRESETMODEFB  .UshortValue == 2) ) ) ) ) ) ) ) 
                                 { 
                                 __context__.SourceCodeLine = 343;
                                 FMPRESETFB [ FMPRESETTOSAVE]  .Value = (ushort) ( 1 ) ; 
@@ -700,16 +699,16 @@ namespace CrestronModule_AMFM_GUIDE_ENGINE_V1_0_0
                 SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
                 
                 __context__.SourceCodeLine = 358;
-                if ( Functions.TestForTrue  ( ( conv.BoolToInt( AMPRESETSAVEOUT  .Value == 1 ) ) ) ) 
+                if ( Functions.TestForTrue  ( ( Functions.BoolToInt( AMPRESETSAVEOUT  .Value == 1 ) ) ) ) 
                     {
                     __context__.SourceCodeLine = 360;
-                    if ( Functions.TestForTrue  ( ( conv.BoolToInt( AFCAMFMACTIVE  .Value == 1 ) ) ) ) 
+                    if ( Functions.TestForTrue  ( ( Functions.BoolToInt( AFCAMFMACTIVE  .Value == 1 ) ) ) ) 
                         {
                         __context__.SourceCodeLine = 362;
-                        if ( Functions.TestForTrue  ( ( conv.BoolToInt( Functions.TestForTrue ( Functions.BoolToInt ( (AMPRESETTOSAVE > 0) ) ) && Functions.TestForTrue ( Functions.BoolToInt ( (AMPRESETTOSAVE <= 10) ) ) ) ) ) ) 
+                        if ( Functions.TestForTrue  ( ( Functions.BoolToInt( Functions.TestForTrue ( Functions.BoolToInt ( (AMPRESETTOSAVE > 0) ) ) && Functions.TestForTrue ( Functions.BoolToInt ( (AMPRESETTOSAVE <= 10) ) ) ) ) ) ) 
                             {
                             __context__.SourceCodeLine = 364;
-                            if ( Functions.TestForTrue  ( ( conv.BoolToInt( Functions.TestForTrue ( Functions.BoolToInt (AMPRESETSAVETYPE == 1) ) && Functions.TestForTrue ( Functions.BoolToInt (AMPRESETSAVEFB  .Value == 1) ) ) ) ) ) 
+                            if ( Functions.TestForTrue  ( ( Functions.BoolToInt( Functions.TestForTrue ( Functions.BoolToInt (AMPRESETSAVETYPE == 1) ) && Functions.TestForTrue ( Functions.BoolToInt (AMPRESETSAVEFB  .Value == 1) ) ) ) ) ) 
                                 { 
                                 __context__.SourceCodeLine = 366;
                                 AMPRESETFB [ AMPRESETTOSAVE]  .Value = (ushort) ( 1 ) ; 
@@ -755,16 +754,16 @@ namespace CrestronModule_AMFM_GUIDE_ENGINE_V1_0_0
                 SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
                 
                 __context__.SourceCodeLine = 381;
-                if ( Functions.TestForTrue  ( ( conv.BoolToInt( FMPRESETSAVEOUT  .Value == 1 ) ) ) ) 
+                if ( Functions.TestForTrue  ( ( Functions.BoolToInt( FMPRESETSAVEOUT  .Value == 1 ) ) ) ) 
                     {
                     __context__.SourceCodeLine = 383;
-                    if ( Functions.TestForTrue  ( ( conv.BoolToInt( AFCAMFMACTIVE  .Value == 1 ) ) ) ) 
+                    if ( Functions.TestForTrue  ( ( Functions.BoolToInt( AFCAMFMACTIVE  .Value == 1 ) ) ) ) 
                         {
                         __context__.SourceCodeLine = 385;
-                        if ( Functions.TestForTrue  ( ( conv.BoolToInt( Functions.TestForTrue ( Functions.BoolToInt ( (FMPRESETTOSAVE > 0) ) ) && Functions.TestForTrue ( Functions.BoolToInt ( (FMPRESETTOSAVE <= 20) ) ) ) ) ) ) 
+                        if ( Functions.TestForTrue  ( ( Functions.BoolToInt( Functions.TestForTrue ( Functions.BoolToInt ( (FMPRESETTOSAVE > 0) ) ) && Functions.TestForTrue ( Functions.BoolToInt ( (FMPRESETTOSAVE <= 20) ) ) ) ) ) ) 
                             {
                             __context__.SourceCodeLine = 387;
-                            if ( Functions.TestForTrue  ( ( conv.BoolToInt( Functions.TestForTrue ( Functions.BoolToInt (FMPRESETSAVETYPE == 1) ) && Functions.TestForTrue ( Functions.BoolToInt (FMPRESETSAVEFB  .Value == 1) ) ) ) ) ) 
+                            if ( Functions.TestForTrue  ( ( Functions.BoolToInt( Functions.TestForTrue ( Functions.BoolToInt (FMPRESETSAVETYPE == 1) ) && Functions.TestForTrue ( Functions.BoolToInt (FMPRESETSAVEFB  .Value == 1) ) ) ) ) ) 
                                 { 
                                 __context__.SourceCodeLine = 389;
                                 FMPRESETFB [ FMPRESETTOSAVE]  .Value = (ushort) ( 1 ) ; 
