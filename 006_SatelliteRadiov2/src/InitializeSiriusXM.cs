@@ -8,8 +8,8 @@ namespace Satellite_Radio_v2
     {
         CRPCConnection CRPCService = new CRPCConnection(); 
         
-        DelegateFnString __MessageOut;
-        public DelegateFnString MessageOut { get { return __MessageOut; } set { __MessageOut = value; } }
+        DelegateFnString _messageOut;
+        public DelegateFnString MessageOut { get { return _messageOut; } set { _messageOut = value; } }
       
         public void InitializeSiriusXMMain(ushort port, ushort adapterID, SiriusXM MediaPlayer, SiriusXMMenu MediaMenu)
         {
